@@ -553,7 +553,7 @@ namespace Config.Services
 
             // The handlers are attached before the link is opened, so no early reply or connection
             // loss is missed.
-            panel.OnConnectionLost += new OnConnectionLostEventHandler(panel_gateway_OnConnectionLost);
+            panel.OnConnectionLost += new LanneNia.Gateway.OnConnectionLostEventHandler(panel_gateway_OnConnectionLost);
             panel.OnMessageReceived += new OnMessageReceivedHandler(panel_gateway_OnMessageReceived);
             comms_state = CommsState.cs_SEND_MESSAGE;
             progress.comms_state = comms_state;
@@ -694,15 +694,15 @@ namespace Config.Services
 
             // Each zone is requested separately, so three packets yield three zone replies.
             m = new AdvancedPcMessage();
-            EXZoneConfig.PrepareToSend(ref m, EXZoneConfig.TZone.zone1);
+            EXZoneConfig.PrepareToSend(ref m, EXZoneConfig.TZone.en_ZONE1);
             q.Enqueue(m);
 
             m = new AdvancedPcMessage();
-            EXZoneConfig.PrepareToSend(ref m, EXZoneConfig.TZone.zone2);
+            EXZoneConfig.PrepareToSend(ref m, EXZoneConfig.TZone.en_ZONE2);
             q.Enqueue(m);
 
             m = new AdvancedPcMessage();
-            EXZoneConfig.PrepareToSend(ref m, EXZoneConfig.TZone.zone3);
+            EXZoneConfig.PrepareToSend(ref m, EXZoneConfig.TZone.en_ZONE3);
             q.Enqueue(m);
 
             m = new AdvancedPcMessage();

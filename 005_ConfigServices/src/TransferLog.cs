@@ -216,7 +216,7 @@ namespace Config.Services
                     ExLogEntryTO entry = new ExLogEntryTO();
                     entry.EntryId = entry_number;
                     entry.LogId = new_log.LogID;
-                    entry.EntryNo = entry_id--;    // for sorting purposes
+                    entry.EntryNo = (ushort)entry_id--;    // for sorting purposes
                     entry.NetAddress = time_info_msg.PanelNetAddress;
 
                     entry.CircuitNo = time_info_msg.CircuitNo;

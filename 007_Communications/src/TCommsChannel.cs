@@ -11,6 +11,10 @@ namespace Communications
 		Auto,
 		USB_Segger,
 		USB_FTDI,
-		RS232
+		RS232,
+		/// <summary>
+		/// The panel's USB virtual COM port, whichever chip drives it.
+		/// </summary>
+		ccUSB
 	}
 }

@@ -47,6 +47,22 @@ namespace LanneNia.Message
         /// </summary>
         public const byte ResponseId    = 0x2D;
 
+        /// <summary>
+        /// The details asked for: sent as the first selection byte of the request.
+        /// </summary>
+        public enum DETAIL_SELECTION : byte
+        {
+            StartPanelInfo = 0x01
+        }
+
+        /// <summary>
+        /// The log figures asked for: sent as the second selection byte of the request.
+        /// </summary>
+        public enum LOG_SELECTION : byte
+        {
+            LogMemoryUsed = 0x01
+        }
+
         public byte ProductCode { get { return product_code; } }
 
         public byte MaxLineDrivers { get { return max_line_drivers; } }
