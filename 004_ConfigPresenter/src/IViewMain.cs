@@ -1,11 +1,9 @@
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraGrid.Views.Grid;
-using Config.Domain.Entities;
 using DevExpress.XtraBars;
 using DevExpress.XtraNavBar;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
-using Config.LanneNia;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraEditors;
 

@@ -599,34 +599,34 @@ namespace Config.Presenter
             switch (state)
             {
                 // Several working states share one progress label.
-                case TransferConfig.CommsState.csTRANSFERRING_CONFIG: case TransferConfig.CommsState.csTRANSFERRING_TIME: case TransferConfig.CommsState.csVALIDATING_CONFIG:
+                case TransferConfig.CommsState.cs_SEND_MESSAGE: case TransferConfig.CommsState.cs_WAITING_FOR_RESPONSE: case TransferConfig.CommsState.cs_RECEIVED_MESSAGE:
                     ShowTransferProgress(progress_percentage, resource_manager.GetString("Str_Transferring_Config"));
                     break;
 
                 // A cancel leaves transferring_data set. Only OnRetrieveConfigFinished clears it,
                 // so commands stay off until that call.
-                case TransferConfig.CommsState.csUSER_CANCELLED:
+                case TransferConfig.CommsState.cs_CANCELLED:
                     view.GetlblTransfer.Caption = resource_manager.GetString("Str_Transfer_Cancelled");
                     view.GetlblTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                     view.GetpbrTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                     tmr_hide_transfer_progress.Start();
                     break;
 
-                case TransferConfig.CommsState.csUNSUPPORTED_PRODUCT:
+                case TransferConfig.CommsState.cs_UNSUPPORTED_PRODUCT:
                     view.GetlblTransfer.Caption = resource_manager.GetString("Str_Unsupported_Product");
                     view.GetlblTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                     view.GetpbrTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                     tmr_hide_transfer_progress.Start();
                     break;
 
-                case TransferConfig.CommsState.csUNSUPPORTED_SOFTWARE_VERSION:
+                case TransferConfig.CommsState.cs_UNSUPPORTED_VERSION:
                     view.GetlblTransfer.Caption = resource_manager.GetString("Str_Unsupported_Panel_Software_Version");
                     view.GetlblTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                     view.GetpbrTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                     tmr_hide_transfer_progress.Start();
                     break;
 
-                case TransferConfig.CommsState.csCONFIG_TRANSFERRED:
+                case TransferConfig.CommsState.cs_FINISHED:
                     view.GetlblTransfer.Caption = resource_manager.GetString("Str_Config_Transferred");
                     view.GetlblTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                     view.GetpbrTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -634,7 +634,7 @@ namespace Config.Presenter
                     tmr_hide_transfer_progress.Start();
                     break;
 
-                case TransferConfig.CommsState.csACCESS_DENIED:
+                case TransferConfig.CommsState.cs_ERROR_BAD_MSG:
                     view.GetlblTransfer.Caption = resource_manager.GetString("Str_Wrong_Passcode");
                     view.GetlblTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                     view.GetpbrTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -642,7 +642,7 @@ namespace Config.Presenter
                     tmr_hide_transfer_progress.Start();
                     break;
 
-                case TransferConfig.CommsState.csNO_RESPONSE:
+                case TransferConfig.CommsState.cs_ERROR_NO_RESPONSE:
                     view.GetlblTransfer.Caption = resource_manager.GetString("Str_Unable_To_Communicate_With_Panel");
                     view.GetlblTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                     view.GetpbrTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -666,27 +666,27 @@ namespace Config.Presenter
 
             switch (state)
             {
-                case TransferLog.CommsState.csTRANSFERRING_LOG:
-                case TransferLog.CommsState.csVALIDATING_COMMS_ENCRYPTION:
-                case TransferLog.CommsState.csVALIDATING_LOG:
+                case TransferLog.CommsState.cs_SEND_MESSAGE:
+                case TransferLog.CommsState.cs_WAITING_FOR_RESPONSE:
+                case TransferLog.CommsState.cs_RECEIVED_MESSAGE:
                     ShowTransferProgress(progress_percentage, resource_manager.GetString("Str_Transferring_Log"));
                     break;
 
-                case TransferLog.CommsState.csUNSUPPORTED_PRODUCT:
+                case TransferLog.CommsState.cs_UNSUPPORTED_PRODUCT:
                     view.GetlblTransfer.Caption = resource_manager.GetString("Str_Unsupported_Product");
                     view.GetlblTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                     view.GetpbrTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                     tmr_hide_transfer_progress.Start();
                     break;
 
-                case TransferLog.CommsState.csUNSUPPORTED_SOFTWARE_VERSION:
+                case TransferLog.CommsState.cs_UNSUPPORTED_VERSION:
                     view.GetlblTransfer.Caption = resource_manager.GetString("Str_Unsupported_Panel_Software_Version");
                     view.GetlblTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                     view.GetpbrTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                     tmr_hide_transfer_progress.Start();
                     break;
 
-                case TransferLog.CommsState.csUSER_CANCELLED:
+                case TransferLog.CommsState.cs_CANCELLED:
                     view.GetlblTransfer.Caption = resource_manager.GetString("Str_Transfer_Cancelled");
                     view.GetlblTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                     view.GetpbrTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -695,14 +695,14 @@ namespace Config.Presenter
 
                 // Here transferring_data is not cleared. OnRetrieveLogCompleted is left to clear
                 // it.
-                case TransferLog.CommsState.csLOG_TRANSFERRED:
+                case TransferLog.CommsState.cs_FINISHED:
                     view.GetlblTransfer.Caption = resource_manager.GetString("Str_Log_Transferred");
                     view.GetlblTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                     view.GetpbrTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                     tmr_hide_transfer_progress.Start();
                     break;
 
-                case TransferLog.CommsState.csACCESS_DENIED:
+                case TransferLog.CommsState.cs_ERROR_BAD_MSG:
                     view.GetlblTransfer.Caption = resource_manager.GetString("Str_Wrong_Passcode");
                     view.GetlblTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                     view.GetpbrTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -710,7 +710,7 @@ namespace Config.Presenter
                     tmr_hide_transfer_progress.Start();
                     break;
 
-                case TransferLog.CommsState.csNO_RESPONSE:
+                case TransferLog.CommsState.cs_ERROR_NO_RESPONSE:
                     view.GetlblTransfer.Caption = resource_manager.GetString("Str_Unable_To_Communicate_With_Panel");
                     view.GetlblTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                     view.GetpbrTransfer.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -789,7 +789,7 @@ namespace Config.Presenter
                 transferring_data = true;
                 // The new log is added to the first node's Logs list. OnRetrieveLogCompleted then
                 // shows it by type: 1 is fire, anything else is event.
-                TransferLog transfer_log = new TransferLog(comms_channel, LanneNia.Message.EXGetLogStatistics.TLogType.eltEVENT_LOG, DEF_L3_CODE, site.Nodes[0].Logs, OnCommsProgressLogUpdate, OnRetrieveLogCompleted);
+                TransferLog transfer_log = new TransferLog(comms_channel, LanneNia.Message.EXGetLogStatistics.TLogType.log_EVENTS, DEF_L3_CODE, site.Nodes[0].Logs, OnCommsProgressLogUpdate, OnRetrieveLogCompleted);
             }
             else
             {
@@ -802,7 +802,7 @@ namespace Config.Presenter
             if (CommsIsPossible())
             {
                 transferring_data = true;
-                TransferLog transfer_log = new TransferLog(comms_channel, LanneNia.Message.EXGetLogStatistics.TLogType.eltFIRE_LOG, DEF_L3_CODE, site.Nodes[0].Logs, OnCommsProgressLogUpdate, OnRetrieveLogCompleted);
+                TransferLog transfer_log = new TransferLog(comms_channel, LanneNia.Message.EXGetLogStatistics.TLogType.log_FIRES, DEF_L3_CODE, site.Nodes[0].Logs, OnCommsProgressLogUpdate, OnRetrieveLogCompleted);
             }
             else
             {

@@ -27,6 +27,15 @@ namespace Config.TransferObjects
 			RSI = 0xD2
 		}
 		/// <summary>
+		/// Addresses above the network node id range that name no single panel; all nodes is the
+		/// broadcast address.
+		/// </summary>
+		public enum TVirtualNodeAddresses
+		{
+			vnaAllNodes = 0xFF
+		}
+
+		/// <summary>
 		/// Network node ids run from 1 to 250 inclusive. These are limits for callers; the setters
 		/// do not enforce them.
 		/// </summary>
