@@ -334,7 +334,7 @@ namespace Config.Services
             ExOutputTO output;
             ExRSIUnitTO rsi_unit;
             // RSI units take addresses 1 to 7. On each unit, sub-address 0 is the unit itself, 1
-            // to 3 are its inputs and 4 to 6 are its outputs.
+            // to 3 are its inputs and 4 and 5 are its outputs.
             for (int i = 0; i < 7; i++)
             {
                 point = new ExPointTO();
@@ -368,11 +368,15 @@ namespace Config.Services
                     input.Action = (byte)ex_rsi_unit.Input[(EXRSIConfig.TRSIProgInput)j].Action;
                     config.Inputs.Add(input);
 
+                    // A unit has two outputs, so the third pass adds an input only.
+                    if (j >= (int)EXRSIConfig.TRSIProgOutput.rsi_MAX_OUTPUTS)
+                        continue;
+
                     // Outputs
                     point = new ExPointTO();
                     point.PointId = config.Points.Count;
                     point.Address = (byte)(0x01 + i);
-                    // For example, with j = 2 this gives sub-address 0x03 + 2 + 1 = 6.
+                    // For example, with j = 1 this gives sub-address 0x03 + 1 + 1 = 5.
                     point.SubAddress = (byte)(0x03 + j + 1);
                     point.Description = resource_manager.GetString("Str_Rsi_Unit") + " " + point.Address + " " + resource_manager.GetString("Str_Output") + " " + (j + 1);
                     config.Points.Add(point);

@@ -27,12 +27,12 @@ namespace Config.TransferObjects
 			RSI = 0xD2
 		}
 		/// <summary>
-		/// Addresses above the network node id range that name no single panel; all nodes is the
-		/// broadcast address.
+		/// Nodes that stand for no single networked panel. The EX3001 is not networked, so its one
+		/// node stands for all nodes and carries the EX3001 product code, which the file format needs.
 		/// </summary>
 		public enum TVirtualNodeAddresses
 		{
-			vnaAllNodes = 0xFF
+			vnaAllNodes = ProductCodes.EX3001
 		}
 
 		/// <summary>

@@ -82,6 +82,7 @@ namespace DevExpress.XtraGrid
         private BaseView main_view;
         private object data_source;
         private string data_member;
+        private bool refresh_pending;
 
         public GridControl()
         {
@@ -95,10 +96,13 @@ namespace DevExpress.XtraGrid
                 AllowUserToResizeRows = false,
                 RowHeadersVisible = false,
                 ColumnHeadersVisible = false,
-                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells,
                 BackgroundColor = SystemColors.Window,
                 Name = "gridRows"
             };
+            table.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
+            table.DefaultCellStyle.SelectionBackColor = SystemColors.Window;
+            table.DefaultCellStyle.SelectionForeColor = SystemColors.ControlText;
+            table.RowPostPaint += PaintCaption;
             Controls.Add(table);
         }
 
@@ -173,28 +177,34 @@ namespace DevExpress.XtraGrid
                 {
                     GridLevelNode node = level_tree.Nodes[relation.RelationName];
                     ColumnView detail_view = node == null ? null : node.LevelTemplate as ColumnView;
-                    if (detail_view == null)
+                    DataRow[] child_rows = data_row.GetChildRows(relation);
+                    if (detail_view == null || child_rows.Length == 0)
                         continue;
                     rows.Add(new GridRow(GridRowKind.Detail, level + 1, new[] { relation.RelationName }));
-                    AddViewRows(rows, detail_view, data_row.GetChildRows(relation), level + 1);
+                    AddViewRows(rows, detail_view, child_rows, level + 1);
                 }
             }
         }
 
+        /// <summary>Shows the rows again once the current batch of changes is done.</summary>
         internal void RefreshRows()
         {
-            if (IsHandleCreated)
+            if (IsHandleCreated && Visible && !refresh_pending)
+            {
+                refresh_pending = true;
                 BeginInvoke(new Action(ShowRows));
+            }
         }
 
-        protected override void OnHandleCreated(EventArgs e)
+        protected override void OnVisibleChanged(EventArgs e)
         {
-            base.OnHandleCreated(e);
-            ShowRows();
+            base.OnVisibleChanged(e);
+            RefreshRows();
         }
 
         private void ShowRows()
         {
+            refresh_pending = false;
             List<GridRow> rows;
             try
             {
@@ -202,24 +212,42 @@ namespace DevExpress.XtraGrid
             }
             catch (Exception)
             {
+                // The data and views are part-way through a change; the next change shows them.
                 return;
             }
-            int width = rows.Count == 0 ? 0 : rows.Max(row => row.Level + row.Cells.Length);
+            table.SuspendLayout();
             table.Rows.Clear();
-            table.ColumnCount = Math.Max(1, width);
+            table.ColumnCount = Math.Max(1, rows.Count == 0 ? 0 : rows.Max(row => row.Cells.Length));
             Font bold = new Font(table.Font, FontStyle.Bold);
+            List<DataGridViewRow> view_rows = new List<DataGridViewRow>();
             foreach (GridRow row in rows)
             {
-                object[] cells = new object[table.ColumnCount];
-                for (int i = 0; i < row.Cells.Length; i++)
-                    cells[row.Level + i] = row.Cells[i];
-                int index = table.Rows.Add(cells);
+                DataGridViewRow view_row = new DataGridViewRow();
+                bool caption = row.Kind != GridRowKind.Data && row.Kind != GridRowKind.Header && row.Cells.Count(cell => !String.IsNullOrEmpty(cell)) == 1;
+                // A lone band or detail caption is drawn across the row, not in its first cell.
+                view_row.CreateCells(table, caption ? new object[0] : row.Cells);
+                view_row.Tag = caption ? row.Cells.First(cell => !String.IsNullOrEmpty(cell)) : null;
+                view_row.Cells[0].Style.Padding = new Padding(row.Level * 16, 0, 0, 0);
                 if (row.Kind != GridRowKind.Data)
                 {
-                    table.Rows[index].DefaultCellStyle.Font = bold;
-                    table.Rows[index].DefaultCellStyle.BackColor = row.Kind == GridRowKind.Detail ? SystemColors.ControlLight : SystemColors.Control;
+                    view_row.DefaultCellStyle.Font = bold;
+                    view_row.DefaultCellStyle.BackColor = row.Kind == GridRowKind.Detail ? SystemColors.ControlLight : SystemColors.Control;
                 }
+                view_rows.Add(view_row);
             }
+            table.Rows.AddRange(view_rows.ToArray());
+            table.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
+            table.ResumeLayout();
+        }
+
+        private void PaintCaption(object sender, DataGridViewRowPostPaintEventArgs e)
+        {
+            string caption = table.Rows[e.RowIndex].Tag as string;
+            if (caption == null)
+                return;
+            Padding padding = table.Rows[e.RowIndex].Cells[0].Style.Padding;
+            Rectangle bounds = new Rectangle(e.RowBounds.X + padding.Left + 2, e.RowBounds.Y, table.ClientSize.Width, e.RowBounds.Height);
+            TextRenderer.DrawText(e.Graphics, caption, table.Rows[e.RowIndex].DefaultCellStyle.Font ?? table.Font, bounds, SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
         }
     }
 }

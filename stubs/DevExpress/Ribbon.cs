@@ -107,7 +107,11 @@ namespace DevExpress.XtraBars.Ribbon
                     pane.Parent.Controls.Remove(pane);
                 pane.Visible = true;
                 menu_button.DropDownItems.Add(new ToolStripSeparator());
-                menu_button.DropDownItems.Add(new ToolStripControlHost(pane) { AutoSize = false, Size = new Size(Math.Max(pane.Width, 320), Math.Max(pane.Height, 240)) });
+                ToolStripControlHost host = new ToolStripControlHost(pane) { AutoSize = false, Size = new Size(Math.Max(pane.Width, 320), Math.Max(pane.Height, 240)) };
+                // Mono's finalizer disposes the hosted pane off the UI thread and fails; the form
+                // disposes it.
+                GC.SuppressFinalize(host);
+                menu_button.DropDownItems.Add(host);
             }
         }
     }
@@ -219,7 +223,7 @@ namespace DevExpress.XtraBars.Ribbon
             StatusStrip strip = new StatusStrip { Dock = DockStyle.Fill, SizingGrip = ShowSizeGrip, Name = "statusStrip" };
             item_links.AddViews(strip.Items, false);
             Controls.Add(strip);
-            Height = strip.PreferredSize.Height;
+            Height = Math.Max(24, strip.PreferredSize.Height);
         }
     }
 }
