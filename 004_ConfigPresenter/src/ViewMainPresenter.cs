@@ -1486,9 +1486,10 @@ namespace Config.Presenter
             if (e.Column.FieldName == "Pulse1OnTime" || e.Column.FieldName == "Pulse1OffTime")
             {
                 // A raw value of 255 after removing non-digits is shown as "-", so "255 seconds"
-                // never appears for the first pulse times. An empty value or one with no digits
-                // makes Convert throw.
-                if (Convert.ToInt32(Regex.Replace(e.Value.ToString(), @"\D", String.Empty)) == 255)
+                // never appears for the first pulse times. A value with no digits, such as the
+                // unavailable text, is shown as it is.
+                string digits = Regex.Replace(e.Value.ToString(), @"\D", String.Empty);
+                if (digits != String.Empty && Convert.ToInt32(digits) == 255)
                 {
                     e.DisplayText = "-";
                 }

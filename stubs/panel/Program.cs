@@ -18,15 +18,16 @@ namespace PanelStandIn
 
         public static int Main(string[] args)
         {
-            if (args.Length != 2)
+            if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: PanelStandIn.exe <pseudo-terminal> <memory file>");
+                Console.Error.WriteLine("usage: PanelStandIn.exe <pseudo-terminal> <memory file> [reply delay ms]");
                 return 2;
             }
 
             Dictionary<string, byte[]> memory = ReadMemory(args[1]);
+            int reply_delay_ms = args.Length > 2 ? int.Parse(args[2]) : 0;
             using (FileStream port = new FileStream(args[0], FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1))
-                Serve(port, memory);
+                Serve(port, memory, reply_delay_ms);
             return 0;
         }
 
@@ -67,7 +68,8 @@ namespace PanelStandIn
             return known ? header.Concat(payload).ToArray() : header;
         }
 
-        private static void Serve(Stream port, Dictionary<string, byte[]> memory)
+        /// <summary>Answers each question after reply_delay_ms, as a busy panel does.</summary>
+        private static void Serve(Stream port, Dictionary<string, byte[]> memory, int reply_delay_ms)
         {
             PacketProcessing packets = new PacketProcessing();
             byte[] buffer = new byte[256];
@@ -86,6 +88,7 @@ namespace PanelStandIn
                     {
                         byte[] question = frame.ToArray().Take((int)frame.Length - 2).ToArray();
                         MemoryStream answer = new MemoryStream();
+                        System.Threading.Thread.Sleep(reply_delay_ms);
                         packets.CreatePacket(new MemoryStream(Answer(question, memory)), ref answer, PacketProcessing.MessageType.qa_ANSWER);
                         port.Write(answer.ToArray(), 0, (int)answer.Length);
                         port.Flush();
