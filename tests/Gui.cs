@@ -62,6 +62,9 @@ namespace ExConfigTool.Tests
                 timer.Start();
                 Application.Run(context);
             }
+            // Leaving the loop puts back a plain context, which would run the transfers' reports
+            // on pool threads; the program itself stays in its one loop.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             return done();
         }
 
@@ -88,26 +91,46 @@ namespace ExConfigTool.Tests
         }
     }
 
-    /// <summary>Answers each message box the program shows with the given result and keeps its text.</summary>
-    sealed class MessageBoxes : IDisposable
+    /// <summary>
+    /// Answers the program's dialogs: each message box with Answer (its text is kept), a file dialog
+    /// with FileName, and the print dialog with Cancel.
+    /// </summary>
+    sealed class Dialogs : IDisposable
     {
+        private const BindingFlags PRIVATE = BindingFlags.NonPublic | BindingFlags.Instance;
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
 
-        public MessageBoxes(DialogResult answer = DialogResult.OK)
+        public Dialogs(DialogResult answer = DialogResult.OK)
         {
             Answer = answer;
             timer.Tick += (sender, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.GetType().Name == "MessageBoxForm").ToList())
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    Texts.Add(form.Text + ": " + form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
-                    form.DialogResult = Answer;
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        Texts.Add(form.Text + ": " + form.GetType().GetField("msgbox_text", PRIVATE).GetValue(form));
+                        form.DialogResult = Answer;
+                    }
+                    else if (form.GetType().Name == "DialogForm")
+                    {
+                        object owner = form.GetType().GetField("owner", PRIVATE).GetValue(form);
+                        Texts.Add(owner.GetType().Name);
+                        if (owner is FileDialog)
+                        {
+                            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", PRIVATE).GetValue(owner)).Text = FileName;
+                            ((Button)typeof(FileDialog).GetField("openSaveButton", PRIVATE).GetValue(owner)).PerformClick();
+                        }
+                        else
+                            form.DialogResult = DialogResult.Cancel;
+                    }
                 }
             };
             timer.Start();
         }
 
         public DialogResult Answer { get; set; }
+        public string FileName { get; set; }
         public List<string> Texts { get; } = new List<string>();
 
         public void Dispose() { timer.Dispose(); }

@@ -23,7 +23,7 @@ namespace ExConfigTool.Tests
             string path = ProgramTests.Copy("retrieved.gas");
             Gui.Run(() =>
             {
-                using (new MessageBoxes())
+                using (new Dialogs())
                 using (PanelStandIn panel = new PanelStandIn())
                 {
                     List<string> retrieved;
@@ -49,15 +49,15 @@ namespace ExConfigTool.Tests
         {
             Gui.Run(() =>
             {
-                using (new MessageBoxes())
+                using (new Dialogs())
                 using (PanelStandIn panel = new PanelStandIn())
                 using (ViewMain view = Gui.Start())
                 {
                     view.Main().GetbbiGetEventLog.PerformClick();
-                    Assert.True(Gui.Pump(() => view.Main().Title.Text == Text("Str_Event_Log")));
+                    Assert.True(Gui.Pump(() => view.Main().Title.Text == Text("Str_Event_Log")), view.Main().GetlblTransfer.Caption);
                     Assert.Contains(view.Main().Grid.Rows(), row => row.StartsWith("1 | ") && row.EndsWith("User1 | Man Release Button | Acknowledge"));
                     view.Main().GetbbiGetFireLog.PerformClick();
-                    Assert.True(Gui.Pump(() => view.Main().Title.Text == Text("Str_Fire_Log")));
+                    Assert.True(Gui.Pump(() => view.Main().Title.Text == Text("Str_Fire_Log")), view.Main().GetlblTransfer.Caption);
                     Assert.Contains(view.Main().Grid.Rows(), row => row.StartsWith("1 | ") && row.EndsWith("Control Panel | Detection Zone 2 | Alarm 1"));
                 }
             });
@@ -69,7 +69,7 @@ namespace ExConfigTool.Tests
             string path = ProgramTests.Copy("cancelled.gas");
             Gui.Run(() =>
             {
-                using (new MessageBoxes())
+                using (new Dialogs())
                 using (PanelStandIn panel = new PanelStandIn(reply_delay_ms: 300))
                 using (ViewMain view = Gui.Start(path))
                 {
@@ -89,7 +89,7 @@ namespace ExConfigTool.Tests
         {
             Gui.Run(() =>
             {
-                using (MessageBoxes boxes = new MessageBoxes())
+                using (Dialogs boxes = new Dialogs())
                 using (ViewMain view = Gui.Start())
                 {
                     view.Main().GetbbiGetConfig.PerformClick();
@@ -110,7 +110,7 @@ namespace ExConfigTool.Tests
             string path = ProgramTests.Copy("changed.gas");
             Gui.Run(() =>
             {
-                using (MessageBoxes boxes = new MessageBoxes(DialogResult.Cancel))
+                using (Dialogs boxes = new Dialogs(DialogResult.Cancel))
                 using (PanelStandIn panel = new PanelStandIn(reply_delay_ms: 100))
                 using (ViewMain view = Gui.Start(path))
                 {

@@ -31,8 +31,11 @@ namespace ExConfigTool.Tests
             for (int i = 0; i < 100 && !(File.Exists(Port) && File.Exists(panel_end)); i++)
                 Thread.Sleep(50);
             if (answering)
+            {
                 panel = Process.Start(new ProcessStartInfo("mono", "PanelStandIn.exe " + panel_end + " " + memory + " " + reply_delay_ms) { UseShellExecute = false, RedirectStandardOutput = true });
-            Thread.Sleep(500);
+                // The panel says when it has its end of the link open.
+                panel.StandardOutput.ReadLine();
+            }
         }
 
         public ICommunicationChannelSpecification Channel()

@@ -38,7 +38,7 @@ namespace ExConfigTool.Tests
         {
             Gui.Run(() =>
             {
-                using (MessageBoxes boxes = new MessageBoxes())
+                using (Dialogs boxes = new Dialogs())
                 using (ViewMain view = Gui.Start(Copy("start.gas")))
                 {
                     Assert.Equal("start - ConfigSetter", view.Text);
@@ -68,7 +68,7 @@ namespace ExConfigTool.Tests
             string b = Copy("b.gas");
             Gui.Run(() =>
             {
-                using (MessageBoxes boxes = new MessageBoxes())
+                using (Dialogs boxes = new Dialogs())
                 {
                     Gui.Start(b).Dispose();
                     using (ViewMain view = Gui.Start(a))
@@ -108,7 +108,7 @@ namespace ExConfigTool.Tests
 
             Gui.Run(() =>
             {
-                using (MessageBoxes boxes = new MessageBoxes())
+                using (Dialogs boxes = new Dialogs())
                 using (ViewMain view = Gui.Start(path))
                 {
                     Assert.Contains(boxes.Texts, text => text.EndsWith(texts.GetString("Str_File_Saved_In_Version_1_00")));
@@ -122,7 +122,7 @@ namespace ExConfigTool.Tests
         {
             Gui.Run(() =>
             {
-                using (MessageBoxes boxes = new MessageBoxes())
+                using (Dialogs boxes = new Dialogs())
                 using (ViewMain view = Gui.Start())
                 {
                     view.Main().GettmiAbout.PerformClick();

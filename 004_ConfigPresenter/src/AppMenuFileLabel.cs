@@ -5,13 +5,12 @@ using System.Windows.Forms;
 namespace Config.Presenter
 {
     /// <summary>
-    /// One recent file in the application menu's right pane: its accelerator caption then the file
-    /// name. The MRUFile command runs it with its Tag, the file's path.
+    /// One recent file in the application menu's right pane: its accelerator caption, then the file
+    /// name in Text. The MRUFile command runs it with its Tag, the file's path.
     /// </summary>
     public class AppMenuFileLabel : Label
     {
         private string caption = "";
-        private string file_text = "";
 
         public AppMenuFileLabel()
         {
@@ -23,13 +22,7 @@ namespace Config.Presenter
         public string Caption
         {
             get { return caption; }
-            set { caption = value ?? ""; base.Text = caption + "  " + file_text; }
-        }
-
-        public override string Text
-        {
-            get { return file_text; }
-            set { file_text = value ?? ""; base.Text = caption + "  " + file_text; }
+            set { caption = value ?? ""; Invalidate(); }
         }
 
         /// <summary>The label's height follows its text.</summary>
@@ -37,6 +30,11 @@ namespace Config.Presenter
         {
             get { return AutoSize; }
             set { if (value) Height = PreferredHeight + Padding.Vertical; }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            TextRenderer.DrawText(e.Graphics, caption + "  " + Text, Font, ClientRectangle, ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
         }
 
         protected override void OnMouseEnter(EventArgs e)

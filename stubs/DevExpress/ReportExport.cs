@@ -103,10 +103,12 @@ namespace DevExpress.XtraPrinting
                             if (y + BODY_SIZE * 1.6f > bottom)
                                 new_page();
                             bool bold = row.Kind != GridRowKind.Data;
+                            // A lone band or detail caption may run across the whole row.
+                            bool caption = bold && row.Kind != GridRowKind.Header && row.Cells.Count(cell => !String.IsNullOrEmpty(cell)) == 1;
                             float x = MARGIN + row.Level * LEVEL_INDENT;
                             for (int i = 0; i < row.Cells.Length; i++)
                             {
-                                float width = row.Kind == GridRowKind.Detail ? client.Width : widths[i];
+                                float width = caption ? client.Width : widths[i];
                                 if (!String.IsNullOrEmpty(row.Cells[i]))
                                     page.Add(new PlacedText { Text = Fit(row.Cells[i], width - CELL_PADDING, BODY_SIZE, bold), X = x, Y = y, Size = BODY_SIZE, Bold = bold });
                                 x += width;

@@ -107,7 +107,8 @@ namespace DevExpress.XtraBars.Ribbon
                     pane.Parent.Controls.Remove(pane);
                 pane.Visible = true;
                 menu_button.DropDownItems.Add(new ToolStripSeparator());
-                ToolStripControlHost host = new ToolStripControlHost(pane) { AutoSize = false, Size = new Size(Math.Max(pane.Width, 320), Math.Max(pane.Height, 240)) };
+                pane.MinimumSize = new Size(Math.Max(pane.Width, 320), Math.Max(pane.Height, 240));
+                ToolStripControlHost host = new ToolStripControlHost(pane) { AutoSize = false, Size = pane.MinimumSize };
                 // Mono's finalizer disposes the hosted pane off the UI thread and fails; the form
                 // disposes it.
                 GC.SuppressFinalize(host);

@@ -27,7 +27,10 @@ namespace PanelStandIn
             Dictionary<string, byte[]> memory = ReadMemory(args[1]);
             int reply_delay_ms = args.Length > 2 ? int.Parse(args[2]) : 0;
             using (FileStream port = new FileStream(args[0], FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1))
+            {
+                Console.WriteLine("answering on {0} from {1} ({2} requests)", args[0], args[1], memory.Count);
                 Serve(port, memory, reply_delay_ms);
+            }
             return 0;
         }
 
