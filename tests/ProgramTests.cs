@@ -97,6 +97,32 @@ namespace ExConfigTool.Tests
         }
 
         [Fact]
+        public void OpenAndSaveAsGoThroughTheFileDialogs()
+        {
+            string opened = Copy("opened.gas");
+            string saved = Path.Combine(Path.GetDirectoryName(opened), "saved-as.gas");
+            File.Delete(saved);
+            Gui.Run(() =>
+            {
+                using (Dialogs dialogs = new Dialogs { FileName = opened })
+                using (ViewMain view = Gui.Start())
+                {
+                    view.Main().GettsbOpen.PerformClick();
+                    Assert.Equal("opened - ConfigSetter", view.Text);
+                    List<string> rows = view.Main().Grid.Rows();
+
+                    dialogs.FileName = saved;
+                    Assert.True(Gui.Pump(() => view.Main().GettmiSaveAsGas.Enabled));
+                    view.Main().GettmiSaveAsGas.PerformClick();
+                    Assert.Equal("saved-as - ConfigSetter", view.Text);
+                    Assert.Equal(new[] { "OpenFileDialog", "SaveFileDialog" }, dialogs.Texts);
+                    using (ViewMain reopened = Gui.Start(saved))
+                        Assert.Equal(rows, reopened.Main().Grid.Rows());
+                }
+            });
+        }
+
+        [Fact]
         public void FileRetrievedByVersionOneIsFlaggedAndShowsUnavailableSettings()
         {
             string path = Copy("old.gas");
