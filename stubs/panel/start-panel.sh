@@ -9,6 +9,7 @@ port="${2:-/dev/ttyUSB7}"
 panel_end="/tmp/ex3001-panel-$(basename "$port")"
 gcc -shared -fPIC -o "$here/modemlines.so" "$here/modemlines.c" -ldl
 dotnet build -v q -nologo "$here/PanelStandIn.csproj" >/dev/null
+rm -f "$port" "$panel_end"
 socat pty,raw,echo=0,link="$port" pty,raw,echo=0,link="$panel_end" &
 socat_pid=$!
 for i in $(seq 50); do [ -e "$port" ] && [ -e "$panel_end" ] && break; sleep 0.1; done
