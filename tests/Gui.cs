@@ -85,6 +85,19 @@ namespace ExConfigTool.Tests
             return grid.BuildRows().Select(row => String.Join(" | ", row.Cells)).ToList();
         }
 
+        /// <summary>Clicks the item once the idle update has enabled it, as a user would.</summary>
+        public static void Press(this DevExpress.XtraBars.BarItem item)
+        {
+            Assert.True(Pump(() => item.Enabled), item.Caption + " stays disabled");
+            item.PerformClick();
+        }
+
+        public static void Press(this DevExpress.XtraNavBar.NavBarItem item)
+        {
+            Assert.True(Pump(() => item.Enabled), item.Caption + " stays disabled");
+            item.PerformClick();
+        }
+
         public static void RaiseClick(this Control control)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });

@@ -13,7 +13,7 @@ namespace ExConfigTool.Tests
 
         static void GetConfig(ViewMain view)
         {
-            view.Main().GetbbiGetConfig.PerformClick();
+            view.Main().GetbbiGetConfig.Press();
             Assert.True(Gui.Pump(() => view.Main().GetlblTransfer.Caption == Text("Str_Config_Transferred") && view.Main().GettsbSave.Enabled));
         }
 
@@ -34,8 +34,7 @@ namespace ExConfigTool.Tests
                         retrieved = view.Main().Grid.Rows();
                         Assert.True(opened_band != retrieved[0], opened_band + " / " + retrieved[0]);
                         Assert.Contains(retrieved, row => row.StartsWith("Sounder Delay | 10 Seconds | 0 Seconds | 30 Seconds"));
-                        Assert.True(Gui.Pump(() => view.Main().GettsbSave.Enabled));
-                        view.Main().GettsbSave.PerformClick();
+                        view.Main().GettsbSave.Press();
                         Assert.True(Gui.Pump(() => !view.Main().GettsbSave.Enabled));
                     }
                     using (ViewMain view = Gui.Start(path))
@@ -53,10 +52,10 @@ namespace ExConfigTool.Tests
                 using (PanelStandIn panel = new PanelStandIn())
                 using (ViewMain view = Gui.Start())
                 {
-                    view.Main().GetbbiGetEventLog.PerformClick();
+                    view.Main().GetbbiGetEventLog.Press();
                     Assert.True(Gui.Pump(() => view.Main().Title.Text == Text("Str_Event_Log")), view.Main().GetlblTransfer.Caption);
                     Assert.Contains(view.Main().Grid.Rows(), row => row.StartsWith("1 | ") && row.EndsWith("User1 | Man Release Button | Acknowledge"));
-                    view.Main().GetbbiGetFireLog.PerformClick();
+                    view.Main().GetbbiGetFireLog.Press();
                     Assert.True(Gui.Pump(() => view.Main().Title.Text == Text("Str_Fire_Log")), view.Main().GetlblTransfer.Caption);
                     Assert.Contains(view.Main().Grid.Rows(), row => row.StartsWith("1 | ") && row.EndsWith("Control Panel | Detection Zone 2 | Alarm 1"));
                 }
@@ -74,9 +73,8 @@ namespace ExConfigTool.Tests
                 using (ViewMain view = Gui.Start(path))
                 {
                     List<string> opened = view.Main().Grid.Rows();
-                    view.Main().GetbbiGetConfig.PerformClick();
-                    Assert.True(Gui.Pump(() => view.Main().GetbbiCancelTransfer.Enabled));
-                    view.Main().GetbbiCancelTransfer.PerformClick();
+                    view.Main().GetbbiGetConfig.Press();
+                    view.Main().GetbbiCancelTransfer.Press();
                     Assert.True(Gui.Pump(() => view.Main().GetlblTransfer.Caption == Text("Str_Transfer_Cancelled")));
                     Assert.True(Gui.Pump(() => !view.Main().GetbbiCancelTransfer.Enabled));
                     Assert.Equal(opened, view.Main().Grid.Rows());
@@ -92,11 +90,11 @@ namespace ExConfigTool.Tests
                 using (Dialogs boxes = new Dialogs())
                 using (ViewMain view = Gui.Start())
                 {
-                    view.Main().GetbbiGetConfig.PerformClick();
+                    view.Main().GetbbiGetConfig.Press();
                     Assert.Equal(": " + Text("Str_No_USB_Connection"), boxes.Texts.Single());
                     using (PanelStandIn panel = new PanelStandIn("2C 01 00 00 E6 1D", "2C 01 00 00 D2 04"))
                     {
-                        view.Main().GetbbiGetConfig.PerformClick();
+                        view.Main().GetbbiGetConfig.Press();
                         Assert.True(Gui.Pump(() => view.Main().GetlblTransfer.Caption == Text("Str_Wrong_Passcode")));
                         Assert.False(view.Main().Grid.Visible);
                     }
@@ -115,19 +113,19 @@ namespace ExConfigTool.Tests
                 using (ViewMain view = Gui.Start(path))
                 {
                     GetConfig(view);
-                    view.Main().GettsbNew.PerformClick();
+                    view.Main().GettsbNew.Press();
                     Assert.Equal("changed - ConfigSetter", view.Text);
-                    view.Main().GettmiExit.PerformClick();
+                    view.Main().GettmiExit.Press();
                     Assert.True(view.Visible);
                     Assert.Equal(2, boxes.Texts.FindAll(text => text.EndsWith(Text("Str_Save_Changes_Before_Continuing"))).Count);
 
                     boxes.Answer = DialogResult.No;
-                    view.Main().GettsbNew.PerformClick();
+                    view.Main().GettsbNew.Press();
                     Assert.Equal("New File - ConfigSetter", view.Text);
                     Assert.False(view.Main().Grid.Visible);
 
-                    view.Main().GetbbiGetConfig.PerformClick();
-                    view.Main().GettmiExit.PerformClick();
+                    view.Main().GetbbiGetConfig.Press();
+                    view.Main().GettmiExit.Press();
                     Assert.True(view.Visible);
                     Assert.EndsWith(Text("Str_Wait_For_Comms_To_Finish_Before_Exit"), boxes.Texts[boxes.Texts.Count - 1]);
                     Assert.True(Gui.Pump(() => view.Main().GetlblTransfer.Caption == Text("Str_Config_Transferred")));

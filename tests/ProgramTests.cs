@@ -49,11 +49,10 @@ namespace ExConfigTool.Tests
                     Assert.Contains(rows, row => row.StartsWith("Sounder Delay | 10 Seconds | 0 Seconds | 30 Seconds"));
                     Assert.Contains(rows, row => row.StartsWith("Remote Status Indicator (RSI) Settings"));
 
-                    Assert.True(Gui.Pump(() => view.Main().GetViewEventLog.Enabled && view.Main().GetViewFireLog.Enabled));
-                    view.Main().GetViewEventLog.PerformClick();
+                    view.Main().GetViewEventLog.Press();
                     Assert.Equal(texts.GetString("Str_Event_Log"), view.Main().Title.Text);
                     Assert.Contains(view.Main().Grid.Rows(), row => row.StartsWith("2 | ") && row.EndsWith("14:05:40 | Control Panel | Detection Zone 1 | Alarm 1"));
-                    view.Main().GetViewFireLog.PerformClick();
+                    view.Main().GetViewFireLog.Press();
                     Assert.Equal("No. | Date | Time | Origin | Circuit | Condition", view.Main().Grid.Rows()[1]);
                     Assert.Contains(view.Main().Grid.Rows(), row => row.EndsWith("Control Panel | Detection Zone 2 | Alarm 1"));
                     Assert.Empty(boxes.Texts);
@@ -107,13 +106,12 @@ namespace ExConfigTool.Tests
                 using (Dialogs dialogs = new Dialogs { FileName = opened })
                 using (ViewMain view = Gui.Start())
                 {
-                    view.Main().GettsbOpen.PerformClick();
+                    view.Main().GettsbOpen.Press();
                     Assert.Equal("opened - ConfigSetter", view.Text);
                     List<string> rows = view.Main().Grid.Rows();
 
                     dialogs.FileName = saved;
-                    Assert.True(Gui.Pump(() => view.Main().GettmiSaveAsGas.Enabled));
-                    view.Main().GettmiSaveAsGas.PerformClick();
+                    view.Main().GettmiSaveAsGas.Press();
                     Assert.Equal("saved-as - ConfigSetter", view.Text);
                     Assert.Equal(new[] { "OpenFileDialog", "SaveFileDialog" }, dialogs.Texts);
                     using (ViewMain reopened = Gui.Start(saved))
@@ -151,7 +149,7 @@ namespace ExConfigTool.Tests
                 using (Dialogs boxes = new Dialogs())
                 using (ViewMain view = Gui.Start())
                 {
-                    view.Main().GettmiAbout.PerformClick();
+                    view.Main().GettmiAbout.Press();
                     NameValueCollection settings = ConfigurationManager.AppSettings;
                     Assert.Equal(texts.GetString("Str_About") + ": " + settings["Company"] + " " + Application.ProductName + " 1.2.0.0\n\n" + settings["Copyright"], boxes.Texts.Single());
                 }

@@ -25,8 +25,7 @@ namespace ExConfigTool.Tests
                 using (new Dialogs { FileName = report })
                 using (ViewMain view = Gui.Start(site))
                 {
-                    Assert.True(Gui.Pump(() => item(view).Enabled));
-                    item(view).PerformClick();
+                    item(view).Press();
                 }
             });
             return report;
@@ -92,8 +91,7 @@ namespace ExConfigTool.Tests
                 using (Dialogs dialogs = new Dialogs())
                 using (ViewMain view = Gui.Start(ProgramTests.Copy("printed.gas")))
                 {
-                    Assert.True(Gui.Pump(() => view.Main().GetPrintConfig.Enabled));
-                    view.Main().GetPrintConfig.PerformClick();
+                    view.Main().GetPrintConfig.Press();
                     Assert.Equal(new[] { "PrintDialog" }, dialogs.Texts);
                 }
             });

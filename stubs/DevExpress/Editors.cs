@@ -23,16 +23,8 @@ namespace DevExpress.XtraEditors
 
         public LabelControl() { AutoSize = true; }
 
-        /// <summary>A font set here is the label's font.</summary>
-        public AppearanceObject Appearance
-        {
-            get
-            {
-                if (appearance.Font != null && appearance.Font != Font)
-                    Font = appearance.Font;
-                return appearance;
-            }
-        }
+        /// <summary>A font set here is the label's font once it is shown.</summary>
+        public AppearanceObject Appearance { get { return appearance; } }
 
         protected override void OnCreateControl()
         {
