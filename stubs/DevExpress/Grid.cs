@@ -265,7 +265,6 @@ namespace DevExpress.XtraGrid.Columns
     {
         private readonly OptionsColumn options_column = new OptionsColumn();
         private readonly AppearanceObject appearance_cell = new AppearanceObject();
-        private readonly AppearanceObject appearance_header = new AppearanceObject();
 
         public GridColumn() { Visible = true; }
 
@@ -279,7 +278,6 @@ namespace DevExpress.XtraGrid.Columns
         public ShowButtonModeEnum ShowButtonMode { get; set; }
         public OptionsColumn OptionsColumn { get { return options_column; } }
         public AppearanceObject AppearanceCell { get { return appearance_cell; } }
-        public AppearanceObject AppearanceHeader { get { return appearance_header; } }
 
         /// <summary>The caption, or the field name split into words when there is none.</summary>
         public string GetCaption()

@@ -157,7 +157,6 @@ namespace DevExpress.XtraBars.Ribbon
         public int MaxItemId { get; set; }
         public bool ShowToolbarCustomizeItem { get; set; }
         public RibbonStatusBar StatusBar { get; set; }
-        public string ApplicationButtonText { get; set; }
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -181,7 +180,7 @@ namespace DevExpress.XtraBars.Ribbon
             }
 
             ToolStrip top_strip = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, Name = "ribbonTop" };
-            ToolStripDropDownButton menu_button = new ToolStripDropDownButton(String.IsNullOrEmpty(ApplicationButtonText) ? "File" : ApplicationButtonText) { Name = "applicationButton" };
+            ToolStripDropDownButton menu_button = new ToolStripDropDownButton("File") { Name = "applicationButton" };
             top_strip.Items.Add(menu_button);
             ApplicationMenu menu = ApplicationButtonDropDownControl as ApplicationMenu;
             if (menu != null)
