@@ -42,6 +42,33 @@ namespace ExConfigTool.Tests
         }
 
         [Fact]
+        public void QuestionFollowedByAnswerIsFoundAloneAndLiveIndexIsNotNull()
+        {
+            PacketProcessing processing = new PacketProcessing();
+            MemoryStream question = new MemoryStream();
+            MemoryStream answer = new MemoryStream();
+            processing.CreatePacket(new MemoryStream(new byte[] { 0x2C, 0x01, 0x00, 0x00 }), ref question, PacketProcessing.MessageType.qa_QUESTION);
+            processing.CreatePacket(new MemoryStream(new byte[] { 0x2D, 0x01, 0x00, 0x00 }), ref answer, PacketProcessing.MessageType.qa_ANSWER);
+            processing.Add(question);
+            processing.Add(answer);
+
+            MemoryStream found = new MemoryStream();
+            Assert.True(processing.Find(ref found));
+            Assert.Equal(question.ToArray(), found.ToArray());
+            Assert.True(new LanneNia.Buffer.CircularIndex(10) != null);
+        }
+
+        [Fact]
+        public void PanelDetailsChecksumTakesAllFourBytes()
+        {
+            byte[] reply = new byte[39];
+            reply[20] = 0x34;
+            reply[21] = 0x12;
+            reply[23] = 0x80;
+            Assert.Equal(0x80001234u, new LanneNia.Message.PanelDetails(new MemoryStream(reply)).ConfigChecksum);
+        }
+
+        [Fact]
         public void CrcIsCcittFalse()
         {
             // The CRC-16/CCITT-FALSE check value of "123456789" is 0x29B1.

@@ -59,7 +59,7 @@ namespace LanneNia.Buffer
         }
 
         /// <summary>
-        /// Returns false when only one side is null, so it is not the negation of ==.
+        /// The negation of ==: true when only one side is null.
         /// </summary>
         public static bool operator !=(CircularIndex index1, CircularIndex index2)
         {
@@ -68,7 +68,7 @@ namespace LanneNia.Buffer
             if ((object)index1 == (object)index2)
                 not_equal_to = false;
             else if ((object)index1 == null || (object)index2 == null)
-                not_equal_to = false;
+                not_equal_to = true;
             else
                 not_equal_to = !(index1.value == index2.value);
 
@@ -104,14 +104,14 @@ namespace LanneNia.Buffer
         }
 
         /// <summary>
-        /// Returns false for the same instance, even though its value equals itself.
+        /// Returns true for the same instance, whose value equals itself.
         /// </summary>
         public static bool operator >=(CircularIndex index1, CircularIndex index2)
         {
             bool greater_than = false;
 
             if ((object)index1 == (object)index2)
-                greater_than = false;
+                greater_than = true;
             else if ((object)index1 == null || (object)index2 == null)
                 greater_than = false;
             else
@@ -125,7 +125,7 @@ namespace LanneNia.Buffer
             bool less_than = false;
 
             if ((object)index1 == (object)index2)
-                less_than = false;
+                less_than = true;
             else if ((object)index1 == null || (object)index2 == null)
                 less_than = false;
             else

@@ -60,7 +60,10 @@ namespace LanneNia.Comms
         public void ClearChannels()
         {
             Open = false;
+            foreach (ICommunication channel in comms_channels.Values)
+                channel.OnReceive -= DataReceived;
             comms_channels.Clear();
+            Id = "";
         }
 
         bool GetOpen()
@@ -112,15 +115,15 @@ namespace LanneNia.Comms
         }
 
         /// <summary>
-        /// Returns false when the id is already present; the receive handler is attached first, so
-        /// a failed add still forwards data.
+        /// Returns false when the id is already present; the receive handler is attached only
+        /// after the add succeeds.
         /// </summary>
         public bool Add(ICommunication channel, string id)
         {
             try
             {
-                channel.OnReceive += new OnReceiveEventHandler(DataReceived);
                 comms_channels.Add(id, channel);
+                channel.OnReceive += new OnReceiveEventHandler(DataReceived);
 
                 return true;
             }

@@ -295,9 +295,10 @@ namespace LanneNia.Gateway
 					{
 						data_buffer = next_message.ToMemoryStream();
 						packet_processor.CreatePacket(data_buffer, ref packet_buffer, PacketProcessing.MessageType.qa_QUESTION);
-						comms_channel.Transmit(packet_buffer.ToArray());
+						// Waiting before sending, so an answer that comes at once ends this wait.
 						comms_state = CommunicationState.RECEIVING;
 						StartMessageTimer();
+						comms_channel.Transmit(packet_buffer.ToArray());
 					}
 				}
 			}
@@ -313,18 +314,26 @@ namespace LanneNia.Gateway
             // Stop the timer
             StopMessageTimer();
 
-            if(retry_count < MAX_MESSAGE_RETRIES)
+            // Under the packet thread's lock, so an answer parsed meanwhile, which has already
+            // ended the wait, is neither resent nor reported lost.
+            lock (message_in_lock)
             {
-                // Retry sending the message
-                // Increment the retries count so that it is not retried forever
-                retry_count++;
-                comms_state = CommunicationState.RETRYING;
-            }
-            else
-            {
-                // Panel communication failed
-                // Reset the connection
-                ResetConnection();
+                if (comms_state != CommunicationState.RECEIVING)
+                    return;
+
+                if(retry_count < MAX_MESSAGE_RETRIES)
+                {
+                    // Retry sending the message
+                    // Increment the retries count so that it is not retried forever
+                    retry_count++;
+                    comms_state = CommunicationState.RETRYING;
+                }
+                else
+                {
+                    // Panel communication failed
+                    // Reset the connection
+                    ResetConnection();
+                }
             }
         }
 

@@ -23,10 +23,6 @@ namespace LanneNia.Message
 	    #endregion
 
         #region - FIELDS -
-        /// <summary>
-        /// Receive appends to this list without clearing it, so calling it twice on one object
-        /// leaves eight codes.
-        /// </summary>
         private List<uint> level2_codes = new List<uint>();
         public List<uint> Level2Passcode
         {
@@ -57,6 +53,7 @@ namespace LanneNia.Message
 
             uint code = 0;
 
+            level2_codes.Clear();
             for (uint l2 = 0; l2 < MAX_LEVEL2_PASSCODES; l2++)
             {
                 // Bytes 00 01 00 00 give 256.

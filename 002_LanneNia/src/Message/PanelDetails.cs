@@ -136,7 +136,7 @@ namespace LanneNia.Message
             output_rules_in_use = Convert.ToUInt16((tmp[18] << 8) + tmp[17]);
             max_users           = tmp[19];
             // Little-endian over bytes 20 to 23.
-            config_checksum     = Convert.ToUInt32((tmp[23] << 24) + (tmp[22] << 16) + (tmp[21] << 8) + tmp[20]);
+            config_checksum     = Convert.ToUInt32(((UInt32)tmp[23] << 24) + (tmp[22] << 16) + (tmp[21] << 8) + tmp[20]);
 
             panel_software_version = "";
             // The version text is bytes 24 to 38, at most 15 characters. It stops at the first

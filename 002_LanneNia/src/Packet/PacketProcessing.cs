@@ -80,12 +80,12 @@ namespace LanneNia.Packet
                 if (start_index != circular_buffer.Tail.Value)
                     circular_buffer.Tail.Value = Convert.ToUInt16(start_index);
 
-                // Answer or Question
+                // Answer or Question: whichever terminator comes first after the SOM, counting
+                // round the ring.
                 end_index = circular_buffer.Find(Convert.ToByte(Framing.EOA), Convert.ToUInt16(start_index));
-                // An EOA anywhere after the SOM is found before an EOQ, even when the EOQ comes
-                // first.
-                if (end_index == -1)
-                    end_index = circular_buffer.Find(Convert.ToByte(Framing.EOQ), Convert.ToUInt16(start_index));
+                int eoq_index = circular_buffer.Find(Convert.ToByte(Framing.EOQ), Convert.ToUInt16(start_index));
+                if (end_index == -1 || (eoq_index != -1 && (eoq_index - start_index + PACKET_BUFFER_LENGTH) % PACKET_BUFFER_LENGTH < (end_index - start_index + PACKET_BUFFER_LENGTH) % PACKET_BUFFER_LENGTH))
+                    end_index = eoq_index;
 
                 // If we found a terminator, copy the message into the buffer
                 if (end_index != -1)
