@@ -120,15 +120,21 @@ namespace ExConfigTool.Tests
             });
         }
 
-        [Fact]
-        public void FileRetrievedByVersionOneIsFlaggedAndShowsUnavailableSettings()
+        static string CopyEdited(string name, Func<string, string> edit)
         {
-            string path = Copy("old.gas");
+            string path = Copy(name);
             string xml;
             using (StreamReader reader = new StreamReader(new GZipStream(File.OpenRead(path), CompressionMode.Decompress)))
                 xml = reader.ReadToEnd();
             using (StreamWriter writer = new StreamWriter(new GZipStream(File.Create(path), CompressionMode.Compress)))
-                writer.Write(xml.Replace("<VersionRetrievedBy>1.2.0.0</VersionRetrievedBy>", "<VersionRetrievedBy>1.0.0.0</VersionRetrievedBy>"));
+                writer.Write(edit(xml));
+            return path;
+        }
+
+        [Fact]
+        public void FileRetrievedByVersionOneIsFlaggedAndShowsUnavailableSettings()
+        {
+            string path = CopyEdited("old.gas", xml => xml.Replace("<VersionRetrievedBy>1.2.0.0</VersionRetrievedBy>", "<VersionRetrievedBy>1.0.0.0</VersionRetrievedBy>"));
 
             Gui.Run(() =>
             {
@@ -137,6 +143,22 @@ namespace ExConfigTool.Tests
                 {
                     Assert.Contains(boxes.Texts, text => text.EndsWith(texts.GetString("Str_File_Saved_In_Version_1_00")));
                     Assert.Contains("--- | --- | --- | --- | --- | ---", view.Main().Grid.Rows());
+                }
+            });
+        }
+
+        [Fact]
+        public void ConfigurationWithoutRsiUnitsIsShown()
+        {
+            string path = CopyEdited("no-rsi.gas", xml => System.Text.RegularExpressions.Regex.Replace(xml, "<RSIUnits>.*</RSIUnits>", "<RSIUnits />", System.Text.RegularExpressions.RegexOptions.Singleline));
+            Gui.Run(() =>
+            {
+                using (Dialogs boxes = new Dialogs())
+                using (ViewMain view = Gui.Start(path))
+                {
+                    Assert.Equal("no-rsi - ConfigSetter", view.Text);
+                    Assert.Contains("Detection Zone Settings", view.Main().Grid.Rows());
+                    Assert.Empty(boxes.Texts);
                 }
             });
         }
@@ -170,6 +192,8 @@ namespace ExConfigTool.Tests
             File.Delete(files[10]);
             Assert.DoesNotContain(files[10], new MrufList(registry, 9).Items);
             Assert.Equal(8, new MrufList(registry, 9).Items.Count);
+            registry.DeleteValue("MRUF0");
+            Assert.Equal(7, new MrufList(registry, 9).Items.Count);
         }
     }
 }

@@ -1259,7 +1259,7 @@ namespace Config.Presenter
             }
 
             aw = db.Tables[tableno].Columns.Add("Notes");
-            aw.Caption = resource_manager.GetString("Str_NOtes");
+            aw.Caption = resource_manager.GetString("Str_Notes");
 
             //General Settings
             tableno = (int)CfgTables.tblGENERAL;
@@ -1452,17 +1452,21 @@ namespace Config.Presenter
                 bgv.Bands.Add(gb);
             }
 
-            GridBand gb2 = new GridBand();
-            gb2.MinWidth = 100;
-            gb2.Caption = resource_manager.GetString("Str_Key_Switch");
-            gb2.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Center;
-            gb2.AppearanceHeader.TextOptions.WordWrap = WordWrap.NoWrap;
-            gb2.RowCount = 2;
-            gb2.AppearanceHeader.Options.UseTextOptions = true;
-            colx = (BandedGridColumn)bgv.Columns["KeySwitchInputMode"];
-            colx.Caption = resource_manager.GetString("Str_Mode");
-            gb2.Columns.Add(colx);
-            bgv.Bands.Add(gb2);
+            // With no RSI inputs the schema has no key switch column, so the band is left out.
+            if (max_rsi_inputs > 0)
+            {
+                GridBand gb2 = new GridBand();
+                gb2.MinWidth = 100;
+                gb2.Caption = resource_manager.GetString("Str_Key_Switch");
+                gb2.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Center;
+                gb2.AppearanceHeader.TextOptions.WordWrap = WordWrap.NoWrap;
+                gb2.RowCount = 2;
+                gb2.AppearanceHeader.Options.UseTextOptions = true;
+                colx = (BandedGridColumn)bgv.Columns["KeySwitchInputMode"];
+                colx.Caption = resource_manager.GetString("Str_Mode");
+                gb2.Columns.Add(colx);
+                bgv.Bands.Add(gb2);
+            }
 
             for (int i = 1; i <= max_rsi_outputs; i++)
             {

@@ -47,9 +47,8 @@ namespace Config.Services
 
                 if (value != null)
                 {
-                    // Inserting at i1 after a gap would place the item past the list end and
-                    // throw; items are only added in index order here.
-                    mruf_list.Insert(i1, Convert.ToString(value));
+                    // Appended, so the items keep their order and a gap leaves no hole.
+                    mruf_list.Add(Convert.ToString(value));
                 }
                 i1++;
             }
