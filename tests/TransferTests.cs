@@ -38,7 +38,7 @@ namespace ExConfigTool.Tests
 
             Assert.Equal(TransferConfig.CommsState.cs_FINISHED, states.Last());
             Assert.Same(config, configurations.Single());
-            Assert.Equal("EX3001-2-03", config.Program);
+            Assert.Equal("EX3001-2.03Am", config.Program);
             Assert.Equal(0x1234, config.ConfigChecksum);
             Assert.Equal(new ushort[] { 10, 0, 30 }, config.Zones.Select(zone => zone.DetectorToSdrDelay));
             Assert.Equal(new[] { "Zone 1", "Zone 2", "Zone 3" }, config.Zones.Select(zone => zone.Text));
@@ -69,7 +69,7 @@ namespace ExConfigTool.Tests
 
             Assert.Equal(2, logs.Count);
             Assert.Same(log, logs.Single(l => l.LogType == 0));
-            Assert.Equal("EX3001-2-03", log.Program);
+            Assert.Equal("EX3001-2.03Am", log.Program);
             Assert.Equal(new ushort[] { 2, 1, 0 }, log.Entries.Select(entry => entry.EntryNo));
             ExLogEntryTO newest = log.Entries[0];
             Assert.Equal(new[] { "Control Panel", "Detection Zone 1", "Alarm 1" }, new[] { newest.Origin, newest.Circuit, newest.Condition });
@@ -92,7 +92,7 @@ namespace ExConfigTool.Tests
         [Theory]
         [InlineData(null, null, 1111u, TransferConfig.CommsState.cs_ERROR_BAD_MSG)]
         [InlineData("-> C8 02 01", "-> 0A 02 01", PASSCODE, TransferConfig.CommsState.cs_UNSUPPORTED_PRODUCT)]
-        [InlineData("2D 32 2D 30 33", "2D 31 2D 30 35", PASSCODE, TransferConfig.CommsState.cs_UNSUPPORTED_VERSION)]
+        [InlineData("2D 32 2E 30 33", "2D 31 2E 30 35", PASSCODE, TransferConfig.CommsState.cs_UNSUPPORTED_VERSION)]
         public void RefusedTransfersEndWithTheirStateAndNoConfig(string replace, string by, uint passcode, TransferConfig.CommsState expected)
         {
             List<ExConfigTO> configurations = new List<ExConfigTO>();

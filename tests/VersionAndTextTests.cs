@@ -7,7 +7,7 @@ namespace ExConfigTool.Tests
     public class VersionAndTextTests
     {
         [Theory]
-        [InlineData("EX3001-2-03", true)]
+        [InlineData("EX3001-2.03Am", true)]
         [InlineData("EX3001-2-01Am", true)]
         [InlineData("EX3001-3-00", true)]
         [InlineData("EX3001-2-00", false)]

@@ -96,11 +96,14 @@ namespace Config.Services
             {
                 // A missing source returns false, and any registry error during the copy is
                 // swallowed and also returns false, which may leave a partly written destination.
-                RegistryKey source_key = this.sub_key.OpenSubKey(source_key_name);
-                if (source_key != null)
+                using (RegistryKey source_key = this.sub_key.OpenSubKey(source_key_name))
                 {
-                    RecurseCopyKey(source_key, this.sub_key.CreateSubKey(destination_key_name));
-                    result = true;
+                    if (source_key != null)
+                    {
+                        using (RegistryKey destination_key = this.sub_key.CreateSubKey(destination_key_name))
+                            RecurseCopyKey(source_key, destination_key);
+                        result = true;
+                    }
                 }
             }
             catch { }
@@ -123,8 +126,10 @@ namespace Config.Services
             string[] subkeys = source_key.GetSubKeyNames();
             foreach (string subkey in subkeys)
             {
-                // Copies subkeys depth-first; opened keys are not closed here.
-                RecurseCopyKey(source_key.OpenSubKey(subkey), destination_key.CreateSubKey(subkey));
+                // Copies subkeys depth-first, closing each pair of keys once it is copied.
+                using (RegistryKey source_subkey = source_key.OpenSubKey(subkey))
+                using (RegistryKey destination_subkey = destination_key.CreateSubKey(subkey))
+                    RecurseCopyKey(source_subkey, destination_subkey);
             }
         }
     }

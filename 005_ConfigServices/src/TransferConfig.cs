@@ -492,7 +492,10 @@ namespace Config.Services
             // Unsupported product or version ends the transfer here, through the worker's default
             // branch on its next pass.
             if (cancel_transfer || progress.comms_state == CommsState.cs_UNSUPPORTED_PRODUCT || progress.comms_state == CommsState.cs_UNSUPPORTED_VERSION)
+            {
                 comms_state = CommsState.cs_CANCELLED;
+                cancel_requested = true;
+            }
         }
 
         // Check for supported control products
@@ -502,10 +505,10 @@ namespace Config.Services
 
             try
             {
-                // Expects at least three '-'-separated fields. Field 1 is the major version, and
-                // field 2 is the minor version once non-digits are removed. Too few fields or a
+                // Expects at least three fields split at '-' and '.'. Field 1 is the major version,
+                // and field 2 is the minor version once non-digits are removed. Too few fields or a
                 // non-numeric major throws, and the catch returns false.
-                string[] b_strs = version_string.Split('-');
+                string[] b_strs = version_string.Split('-', '.');
                 string major_version = b_strs[1];
                 string minor_str = Regex.Replace(b_strs[2], @"\D", String.Empty);   // Get rid of any non-digit characters
 
@@ -568,85 +571,97 @@ namespace Config.Services
             if (!comms_channel.IsOpen)
                 comms_channel.OpenConnection();
         
-            while (true)
+            try
             {
-                // Cancellation is checked only here. A worker in any state leaves the loop after
-                // at most one more pass.
-                if (worker.CancellationPending == true)
-                    break;
-
-                float progress_percent;
-                switch (comms_state)
+                while (true)
                 {
-                    case CommsState.cs_SEND_MESSAGE:
-                        // Only one request is outstanding at a time. The next packet is sent only
-                        // after a reply moves the state back to cs_SEND_MESSAGE.
-                        if (panel_tx_queue.Count > 0)    // Still sending packets
-                        {
-                          
-                            // The stage advances once for each packet sent. Starting from
-                            // cts_START, the first packet is tagged cts_PANEL_SUMMARY, so the
-                            // panel details request must stay first in QueuePackets.
-                            progress.transfer_stage = (ConfigTransferStage) (progress.transfer_stage + 1);
-                            progress.comms_state = comms_state;
-                            panel.AddOutMessage(panel_tx_queue.Dequeue());
-                            comms_state = CommsState.cs_WAITING_FOR_RESPONSE;
-                        }
-                        else    // No more packets left so indicate we've finished
-                        {
-                            progress.transfer_stage = ConfigTransferStage.cts_STOP;
-                            comms_state = CommsState.cs_FINISHED;
-                        }
+                    // Cancellation is checked only here. A worker in any state leaves the loop after
+                    // at most one more pass.
+                    if (worker.CancellationPending == true)
                         break;
-                    case CommsState.cs_WAITING_FOR_RESPONSE:
-                        if (!worker.CancellationPending)
-                            Thread.Sleep(12);  // Don't hog CPU
-                        break;
-                    case CommsState.cs_RECEIVED_MESSAGE:
-                        progress.comms_state = comms_state;
+                    // A cancel that a later state overwrote is restored here.
+                    if (cancel_requested)
+                        comms_state = CommsState.cs_CANCELLED;
 
-                        // The product and version checks run only on the reply to the first
-                        // packet, using the message stored by the receive handler.
-                        if(progress.transfer_stage == ConfigTransferStage.cts_PANEL_SUMMARY)
-                        {
-                            PanelDetails pd = new PanelDetails(message.Data);
-                            if (pd.ProductCode == EX3001_PRODUCT_CODE)
+                    float progress_percent;
+                    switch (comms_state)
+                    {
+                        case CommsState.cs_SEND_MESSAGE:
+                            // Only one request is outstanding at a time. The next packet is sent only
+                            // after a reply moves the state back to cs_SEND_MESSAGE.
+                            if (panel_tx_queue.Count > 0)    // Still sending packets
                             {
-                                if(!IsSupportedProduct(pd.PanelSoftwareVersion))
-                                    comms_state = CommsState.cs_UNSUPPORTED_VERSION;
+                          
+                                // The stage advances once for each packet sent, but the three zone
+                                // packets share the zone stage. Starting from cts_START, the first
+                                // packet is tagged cts_PANEL_SUMMARY, so the panel details request
+                                // must stay first in QueuePackets.
+                                if (progress.transfer_stage != ConfigTransferStage.cts_ZONE_CONFIG || ((AdvancedPcMessage)panel_tx_queue.Peek()).SubCommand != 0x84)
+                                    progress.transfer_stage = (ConfigTransferStage) (progress.transfer_stage + 1);
+                                progress.comms_state = comms_state;
+                                // Set before sending, so a quick reply's state is not overwritten.
+                                comms_state = CommsState.cs_WAITING_FOR_RESPONSE;
+                                panel.AddOutMessage(panel_tx_queue.Dequeue());
                             }
-                            else
-                                comms_state = CommsState.cs_UNSUPPORTED_PRODUCT;
-                        } 
+                            else    // No more packets left so indicate we've finished
+                            {
+                                progress.transfer_stage = ConfigTransferStage.cts_STOP;
+                                comms_state = CommsState.cs_FINISHED;
+                            }
+                            break;
+                        case CommsState.cs_WAITING_FOR_RESPONSE:
+                            if (!worker.CancellationPending)
+                                Thread.Sleep(12);  // Don't hog CPU
+                            break;
+                        case CommsState.cs_RECEIVED_MESSAGE:
+                            progress.comms_state = comms_state;
 
-                        // This is skipped when the checks above changed the state. The default
-                        // branch then reports the new state and cancels.
-                        if (comms_state == CommsState.cs_RECEIVED_MESSAGE)
-                        {
-                            // For example, after the first reply 11 of 12 packets remain: 11 / 12
-                            // * 100 = 91.67, so 100 - 91.67 is reported as 8 percent.
+                            // The product and version checks run only on the reply to the first
+                            // packet, using the message stored by the receive handler.
+                            if(progress.transfer_stage == ConfigTransferStage.cts_PANEL_SUMMARY)
+                            {
+                                PanelDetails pd = new PanelDetails(message.Data);
+                                if (pd.ProductCode == EX3001_PRODUCT_CODE)
+                                {
+                                    if(!IsSupportedProduct(pd.PanelSoftwareVersion))
+                                        comms_state = CommsState.cs_UNSUPPORTED_VERSION;
+                                }
+                                else
+                                    comms_state = CommsState.cs_UNSUPPORTED_PRODUCT;
+                            } 
+
+                            // This is skipped when the checks above changed the state. The default
+                            // branch then reports the new state and cancels.
+                            if (comms_state == CommsState.cs_RECEIVED_MESSAGE)
+                            {
+                                // For example, after the first reply 11 of 12 packets remain: 11 / 12
+                                // * 100 = 91.67, so 100 - 91.67 is reported as 8 percent.
+                                progress_percent = ((float)panel_tx_queue.Count / (float)packet_count) * 100.0f;
+                                worker.ReportProgress((int)(100.0f - progress_percent), e.Argument);
+
+                                if (comms_state != CommsState.cs_CANCELLED)
+                                    comms_state = CommsState.cs_SEND_MESSAGE;
+                            }
+
+                            break;
+
+                        // This covers the error, cancelled and unsupported states. It reports the
+                        // state once, then requests cancellation so the loop exits at its next check.
+                        default:
+                            progress.comms_state = comms_state;
                             progress_percent = ((float)panel_tx_queue.Count / (float)packet_count) * 100.0f;
                             worker.ReportProgress((int)(100.0f - progress_percent), e.Argument);
+                            worker.CancelAsync();                     
+                            break;
 
-                            if (comms_state != CommsState.cs_CANCELLED)
-                                comms_state = CommsState.cs_SEND_MESSAGE;
-                        }
-
-                        break;
-
-                    // This covers the error, cancelled and unsupported states. It reports the
-                    // state once, then requests cancellation so the loop exits at its next check.
-                    default:
-                        progress.comms_state = comms_state;
-                        progress_percent = ((float)panel_tx_queue.Count / (float)packet_count) * 100.0f;
-                        worker.ReportProgress((int)(100.0f - progress_percent), e.Argument);
-                        worker.CancelAsync();                     
-                        break;
-
-                }
-            }   
-
-            panel.Disconnect();
+                    }
+                }   
+            }
+            finally
+            {
+                // Also after an exception in the loop, so the panel connection is closed.
+                panel.Disconnect();
+            }
 
             // Partial replies are discarded, so RunWorkerCompleted never decodes an incomplete
             // transfer.
@@ -730,6 +745,10 @@ namespace Config.Services
 
         private void panel_gateway_OnMessageReceived(object sender, IAdvancedMessage msg)
         {
+            // The last message is kept for the panel-summary check in DoWork, before the state
+            // tells the worker it is there.
+            message = msg;
+
             // A failed reply is not queued. It moves the worker to the default branch, which ends
             // the transfer.
             if (msg.Id == PKT_FAILED_MESSAGE)
@@ -739,9 +758,6 @@ namespace Config.Services
                 rx_msg_q.Enqueue(msg);
                 comms_state = CommsState.cs_RECEIVED_MESSAGE;
             }
-
-            // The last message is kept for the panel-summary check in DoWork.
-            message = msg;
         }
 
         private void panel_gateway_OnConnectionLost(object sender)
@@ -769,8 +785,8 @@ namespace Config.Services
         }
 
         /// <summary>
-        /// The stages are advanced by arithmetic, one per sent packet, so the enum order is
-        /// significant.
+        /// The stages are advanced by arithmetic, one per sent packet (one for the three zone
+        /// packets), so the enum order is significant.
         /// </summary>
         public enum ConfigTransferStage
         {
@@ -794,6 +810,8 @@ namespace Config.Services
         private OnReportProgress on_progress_updated;
         private OnRetrievedConfig on_retrieved_config;
         private CommsState comms_state;
+        // Set with cs_CANCELLED by the progress handler.
+        private volatile bool cancel_requested;
         private uint passcode;
         private TransferProgress transfer_progress;
         private IAdvancedMessage message;

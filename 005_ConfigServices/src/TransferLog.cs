@@ -68,6 +68,9 @@ namespace Config.Services
         private BackgroundWorker bwkTransfer;
         private TransferLog.CommsState comms_state;
         private uint passcode;
+        // set with cs_CANCELLED by the progress handler, so the worker can restore a cancel that
+        // a later state overwrote
+        private volatile bool cancel_requested;
 
 
         // create a class to hold all the progress information on the query
@@ -196,9 +199,9 @@ namespace Config.Services
                 // use the first message to create the log
                 EXGetLogEntry time_info_msg;
 
-                // Every entry gets EntryId equal to the total count, while EntryNo counts down
-                // from count-1 to 0 in arrival order; with 5 entries the first received gets
-                // EntryNo 4 and the last 0.
+                // EntryId counts down from the total count to 1 and EntryNo from count-1 to 0 in
+                // arrival order; with 5 entries the first received gets EntryId 5 and EntryNo 4
+                // and the last 1 and 0.
                 int entry_number = this.items_in_log;
                 int entry_id = entry_number - 1;
 
@@ -214,7 +217,7 @@ namespace Config.Services
                     time_info_msg.Receive(response_msg);
 
                     ExLogEntryTO entry = new ExLogEntryTO();
-                    entry.EntryId = entry_number;
+                    entry.EntryId = entry_number--;
                     entry.LogId = new_log.LogID;
                     entry.EntryNo = (ushort)entry_id--;    // for sorting purposes
                     entry.NetAddress = time_info_msg.PanelNetAddress;
@@ -284,12 +287,13 @@ namespace Config.Services
             {
                 // cancel further progress
                 this.comms_state = CommsState.cs_CANCELLED;
+                this.cancel_requested = true;
             }
         }
 
         /// <summary>
-        /// Expects at least three dash-separated parts: the major version is part 1 and the digits
-        /// of part 2 are the minor; any parse failure or missing part returns false.
+        /// Expects at least three parts split at dashes and dots: the major version is part 1 and
+        /// the digits of part 2 are the minor; any parse failure or missing part returns false.
         /// </summary>
         internal Boolean IsSupportedProduct(String version_string)
         {
@@ -299,7 +303,7 @@ namespace Config.Services
             {
                 // extract the version number from the string
                 // the version string should be of the form: EX3001-2.03Am
-                String[] version_string_array = version_string.Split('-');
+                String[] version_string_array = version_string.Split('-', '.');
                 String version = version_string_array[1];    // e.g. 2.03Am -> 2
                 // Strips all non-digits, so "03Am" becomes "03" and compares as 3; versions below
                 // 2.01 are rejected.
@@ -349,95 +353,103 @@ namespace Config.Services
                 // open the connection
                 if (this.comms_channel.IsOpen == false) this.comms_channel.OpenConnection();
 
-                while (comms_worker.CancellationPending == false)
+                try
                 {
-                    switch (this.comms_state)
+                    while (comms_worker.CancellationPending == false)
                     {
-                        case CommsState.cs_SEND_MESSAGE:
-                            if (response_queue.Count > 0)
-                            {
-                                // move to the next stage of the log transfer
-                                if (transfer_progress.transfer_stage != LogTransferStage.lts_LOG_ENTRY) transfer_progress.transfer_stage++;
+                        if (this.cancel_requested) this.comms_state = CommsState.cs_CANCELLED;
 
-                                // send the next message
-                                gateway.AddOutMessage(response_queue.Dequeue());
+                        switch (this.comms_state)
+                        {
+                            case CommsState.cs_SEND_MESSAGE:
+                                if (response_queue.Count > 0)
+                                {
+                                    // move to the next stage of the log transfer
+                                    if (transfer_progress.transfer_stage != LogTransferStage.lts_LOG_ENTRY) transfer_progress.transfer_stage++;
 
+                                    // wait for a response, set before sending so that a quick
+                                    // reply is not overwritten
+                                    this.comms_state = CommsState.cs_WAITING_FOR_RESPONSE;
+
+                                    // send the next message
+                                    gateway.AddOutMessage(response_queue.Dequeue());
+                                }
+                                else
+                                {
+                                    // last command so we can stop after this
+                                    transfer_progress.transfer_stage = LogTransferStage.lts_STOP;
+
+                                    // we have run out of messages to send, so we are finished
+                                    this.comms_state = CommsState.cs_FINISHED;
+                                }
+
+                                break;
+
+                            case CommsState.cs_WAITING_FOR_RESPONSE:
                                 // wait for a response
-                                this.comms_state = CommsState.cs_WAITING_FOR_RESPONSE;
-                            }
-                            else
-                            {
-                                // last command so we can stop after this
-                                transfer_progress.transfer_stage = LogTransferStage.lts_STOP;
+                                if (comms_worker.CancellationPending == false)
+                                    Thread.Sleep(12);
+                                break;
 
-                                // we have run out of messages to send, so we are finished
-                                this.comms_state = CommsState.cs_FINISHED;
-                            }
+                            #region Response Received
+                                case CommsState.cs_RECEIVED_MESSAGE:
+                                    // update the comms state
+                                    transfer_progress.comms_state = this.comms_state;
 
-                            break;
+                                    // check if we can now determine how many messages we will need to process
+                                    if (transfer_progress.transfer_stage == LogTransferStage.lts_LOG_STATISTICS)
+                                    {
+                                        // substitute in the message we really wanted and work out which packets to request
+                                        no_of_messages_to_receive = QueueLogEntryRequests(ref response_queue, log_type, this.message);
+                                    }
 
-                        case CommsState.cs_WAITING_FOR_RESPONSE:
-                            // wait for a response
-                            if (comms_worker.CancellationPending == false)
-                                Thread.Sleep(12);
-                            break;
+                                    // check if we are supporting this product
+                                    else if (transfer_progress.transfer_stage == LogTransferStage.lts_PANEL_SUMMARY)
+                                    {
+                                        this.panel_details = new PanelDetails(this.message.Data);
+                                        if (this.panel_details.ProductCode == EX3001_PRODUCT_CODE)
+                                        {
+                                            // check that it's a supported version of the software
+                                            if (!IsSupportedProduct(this.panel_details.PanelSoftwareVersion))
+                                            {
+                                                this.comms_state = CommsState.cs_UNSUPPORTED_VERSION;
+                                            }
+                                        }
+                                        else this.comms_state = CommsState.cs_UNSUPPORTED_PRODUCT;
+                                    } // else all good
 
-                        #region Response Received
-                            case CommsState.cs_RECEIVED_MESSAGE:
-                                // update the comms state
+                                    // don't progress if we had a problem
+                                    if (this.comms_state == CommsState.cs_RECEIVED_MESSAGE)
+                                    {
+                                        // update the progress
+                                        float progress = (float)log_data.Count / (float)no_of_messages_to_receive * 100;
+                                        comms_worker.ReportProgress((int)progress, e.Argument);
+
+                                        // if (user has not cancelled) -> we are ready for the next message
+                                        if (this.comms_state != CommsState.cs_CANCELLED) this.comms_state = CommsState.cs_SEND_MESSAGE;
+                                    }
+                                break;
+                            #endregion
+
+                            // Reached for error, cancelled, unsupported and finished states; all of
+                            // them report once and request cancellation, which ends the loop.
+                            default:
+                                // report the error
                                 transfer_progress.comms_state = this.comms_state;
 
-                                // check if we can now determine how many messages we will need to process
-                                if (transfer_progress.transfer_stage == LogTransferStage.lts_LOG_STATISTICS)
-                                {
-                                    // substitute in the message we really wanted and work out which packets to request
-                                    no_of_messages_to_receive = QueueLogEntryRequests(ref response_queue, log_type, this.message);
-                                }
-
-                                // check if we are supporting this product
-                                else if (transfer_progress.transfer_stage == LogTransferStage.lts_PANEL_SUMMARY)
-                                {
-                                    this.panel_details = new PanelDetails(this.message.Data);
-                                    if (this.panel_details.ProductCode == EX3001_PRODUCT_CODE)
-                                    {
-                                        // check that it's a supported version of the software
-                                        if (!IsSupportedProduct(this.panel_details.PanelSoftwareVersion))
-                                        {
-                                            this.comms_state = CommsState.cs_UNSUPPORTED_VERSION;
-                                        }
-                                    }
-                                    else this.comms_state = CommsState.cs_UNSUPPORTED_PRODUCT;
-                                } // else all good
-
-                                // don't progress if we had a problem
-                                if (this.comms_state == CommsState.cs_RECEIVED_MESSAGE)
-                                {
-                                    // update the progress
-                                    float progress = (float)log_data.Count / (float)no_of_messages_to_receive * 100;
-                                    comms_worker.ReportProgress((int)progress, e.Argument);
-
-                                    // if (user has not cancelled) -> we are ready for the next message
-                                    if (this.comms_state != CommsState.cs_CANCELLED) this.comms_state = CommsState.cs_SEND_MESSAGE;
-                                }
-                            break;
-                        #endregion
-
-                        // Reached for error, cancelled, unsupported and finished states; all of
-                        // them report once and request cancellation, which ends the loop.
-                        default:
-                            // report the error
-                            transfer_progress.comms_state = this.comms_state;
-
-                            // finish this worker thread - no point continuing
-                            float progress_level = (float)log_data.Count / (float)no_of_messages_to_receive * 100;
-                            comms_worker.ReportProgress((int)progress_level, e.Argument);
-                            comms_worker.CancelAsync();
-                            break;
+                                // finish this worker thread - no point continuing
+                                float progress_level = (float)log_data.Count / (float)no_of_messages_to_receive * 100;
+                                comms_worker.ReportProgress((int)progress_level, e.Argument);
+                                comms_worker.CancelAsync();
+                                break;
+                        }
                     }
                 }
-
-                // disconnect the connection
-                gateway.Disconnect();
+                finally
+                {
+                    // disconnect the connection, also after an exception in the loop
+                    gateway.Disconnect();
+                }
 
                 // clear the log if we terminate early
                 if (this.comms_state != CommsState.cs_FINISHED)
@@ -498,6 +510,9 @@ namespace Config.Services
 
             private void panel_gateway_OnMessageReceived(object sender, IAdvancedMessage msg)
             {
+                // stored before the state changes, so the worker never reads an older message
+                this.message = msg;
+
                 // check if we have received a bad packet from the panel
                 if (msg.Id == PKT_FAILED_MESSAGE)
                 {
@@ -514,7 +529,6 @@ namespace Config.Services
 
                     this.comms_state = CommsState.cs_RECEIVED_MESSAGE;
                 }
-                this.message = msg;
             }
 
             private void panel_gateway_OnConnectionLost(object sender)
