@@ -316,6 +316,8 @@ namespace Config.View
         /// </summary>
         protected override void OnLoad(System.EventArgs e)
         {
+            base.OnLoad(e);
+
             try
             {
                 //get version

@@ -6,7 +6,7 @@ namespace Config.TransferObjects
 	/// Holds the settings for one RSI unit, keyed by point id.
 	/// </summary>
 	[Serializable()]
-	[DomainObject(typeof(Config.Domain.ExNode))]
+	[DomainObject(typeof(Config.Domain.ExRSIUnit))]
 	public class ExRSIUnitTO
 	{
 		private int point_id;
