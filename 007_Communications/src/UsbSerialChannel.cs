@@ -40,6 +40,8 @@ namespace Communications
 			try
 			{
 				serial_port.Open();
+				// A reply to a request of a transfer that was stopped may still wait in the port.
+				serial_port.DiscardInBuffer();
 				closing = false;
 				read_thread = new Thread(ReadLoop);
 				read_thread.IsBackground = true;
