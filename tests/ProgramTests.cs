@@ -6,6 +6,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Resources;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Config.Presenter;
 using Config.Services;
@@ -150,7 +151,7 @@ namespace ExConfigTool.Tests
         [Fact]
         public void ConfigurationWithoutRsiUnitsIsShown()
         {
-            string path = CopyEdited("no-rsi.gas", xml => System.Text.RegularExpressions.Regex.Replace(xml, "<RSIUnits>.*</RSIUnits>", "<RSIUnits />", System.Text.RegularExpressions.RegexOptions.Singleline));
+            string path = CopyEdited("no-rsi.gas", xml => Regex.Replace(xml, "<RSIUnits>.*</RSIUnits>", "<RSIUnits />", RegexOptions.Singleline));
             Gui.Run(() =>
             {
                 using (Dialogs boxes = new Dialogs())
