@@ -46,7 +46,7 @@ namespace LanneNia.Buffer
         /// </summary>
         public static bool operator ==(CircularIndex index1, CircularIndex index2)
         {
-            bool equal_to = false; ;
+            bool equal_to = false;
 
             if ((object)index1 == (object)index2)
                 equal_to = true;

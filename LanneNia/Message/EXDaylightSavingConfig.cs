@@ -68,9 +68,9 @@ namespace LanneNia.Message
         #region - PUBLIC METHODS -
         public static void PrepareToSend(ref AdvancedPcMessage message)
         {
-            message.Id = 0x2A;
+            message.Id = MESSAGE_ID;
             message.ToAddress = 0x01;
-            message.SubCommand = 0x88;
+            message.SubCommand = SUB_CMD;
         }
 
         public void Receive(MemoryStream ms_data)

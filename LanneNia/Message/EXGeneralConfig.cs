@@ -85,7 +85,7 @@ namespace LanneNia.Message
             byte[] data = ms_data.ToArray();
             UInt16 index = 0;
 
-            char[] tmp_az_data = new char[19];
+            char[] tmp_az_data = new char[MAX_SERVICE_NUM];
             UInt32 tmp_ui_data;
             byte tmp_b_data;
 
@@ -117,11 +117,11 @@ namespace LanneNia.Message
 
             // One bit per flag, bits 0 to 4. Higher bits are ignored.
             tmp_b_data = data[index++];
-            mute_at_level1                      = (0x01 & tmp_b_data) != 0 ? true : false;
-            earth_fault_inhibited               = (0x02 & tmp_b_data) != 0 ? true : false; ;
-            log_normal_state                    = (0x04 & tmp_b_data) != 0 ? true : false; ;
-            seperate_gas_reset                  = (0x08 & tmp_b_data) != 0 ? true : false; ;
-            pressure_nc                         = (0x10 & tmp_b_data) != 0 ? true : false; ;
+            mute_at_level1                      = (0x01 & tmp_b_data) != 0;
+            earth_fault_inhibited               = (0x02 & tmp_b_data) != 0;
+            log_normal_state                    = (0x04 & tmp_b_data) != 0;
+            seperate_gas_reset                  = (0x08 & tmp_b_data) != 0;
+            pressure_nc                         = (0x10 & tmp_b_data) != 0;
 
             // This byte may be missing. In that case both fields keep their previous values, which
             // start at 0.

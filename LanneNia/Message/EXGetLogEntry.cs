@@ -84,7 +84,7 @@ namespace LanneNia.Message
         /// </summary>
         public static void PrepareToSend(ref AdvancedPcMessage message, ushort log_index, EXGetLogStatistics.TLogType log_type)
         {
-            message.Id = 0x38;
+            message.Id = MESSAGE_ID;
             message.ToAddress = 0x01;
             message.SubCommand = 0x01;
             message.Data.WriteByte((byte)log_index);

@@ -53,7 +53,7 @@ namespace LanneNia.Message
         #region - PUBLIC METHODS -
         public static void PrepareToSend(ref AdvancedPcMessage message, TLogType log_type)
         {
-            message.Id = 0x38;
+            message.Id = MESSAGE_ID;
             message.ToAddress = 0x01;
             message.SubCommand = 0x00;
             message.Data.WriteByte((byte)log_type);

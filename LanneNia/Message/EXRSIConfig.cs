@@ -51,13 +51,13 @@ namespace LanneNia.Message
                     // The low 7 bits give the style, from 0 to 127, and bit 7 marks the output as
                     // inverted. For example, 0x85 gives style 5, inverted.
                     rsi.Output.rsi_output[(int)rprog_output].Style = Convert.ToByte(data[index] & 0x7F);
-                    rsi.Output.rsi_output[(int)rprog_output].Inverted = ((data[index] & 0x80) != 0) ? true : false;
+                    rsi.Output.rsi_output[(int)rprog_output].Inverted = ((data[index] & 0x80) != 0);
                     index++;
                 }
                 // Bits 0 to 2 of the sixth byte. Other bits are ignored.
-                rsi.Active      = ((data[index] & 0x01) != 0) ? true : false;
-                rsi.Buzz        = ((data[index] & 0x02) != 0) ? true : false;
-                rsi.TickMute    = ((data[index] & 0x04) != 0) ? true : false;
+                rsi.Active      = ((data[index] & 0x01) != 0);
+                rsi.Buzz        = ((data[index] & 0x02) != 0);
+                rsi.TickMute    = ((data[index] & 0x04) != 0);
                 index++;
             }
 

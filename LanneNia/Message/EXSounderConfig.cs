@@ -52,7 +52,7 @@ namespace LanneNia.Message
             /// <summary>
             /// One state per zone, matching the three zones of EXZoneConfig.
             /// </summary>
-            public TSysOutputStates[] ZoneOperation = new TSysOutputStates[3];
+            public TSysOutputStates[] ZoneOperation = new TSysOutputStates[(int)EXZoneConfig.TZone.MAX_ZONES];
  
             public bool PulseOnHold;
             public bool MaySilence;
@@ -98,9 +98,9 @@ namespace LanneNia.Message
         #region - PUBLIC METHODS -
         public static void PrepareToSend(ref AdvancedPcMessage message)
         {
-            message.Id = 0x2A;
+            message.Id = MESSAGE_ID;
             message.ToAddress = 0x01;
-            message.SubCommand = 0x83;
+            message.SubCommand = SUB_CMD;
         }
 
         public void Receive(MemoryStream ms_data)
@@ -114,7 +114,7 @@ namespace LanneNia.Message
 
                 // Each sounder's block begins with its three zone states, then Stage1, Countdown,
                 // Stage2 and SoundAlarm.
-                for (int j = 0; j < 3; ++j)
+                for (int j = 0; j < (int)EXZoneConfig.TZone.MAX_ZONES; ++j)
                 {
                     snd.ZoneOperation[j] = (SounderConfig.TSysOutputStates)msg_buffer[index++];
                 }

@@ -113,9 +113,9 @@ namespace LanneNia.Message
         /// </summary>
         public static void PrepareToSend(ref AdvancedPcMessage message, TZone zone)
         {
-            message.Id = 0x2A;
+            message.Id = MESSAGE_ID;
             message.ToAddress = 0x01;
-            message.SubCommand = 0x84;
+            message.SubCommand = SUB_CMD;
             message.Data.WriteByte((byte)zone);
         }
 

@@ -114,7 +114,7 @@ namespace LanneNia.Packet
                 if (data >= Convert.ToByte(Framing.STUFF))
                 {
                     framed_buffer.WriteByte(Convert.ToByte(Framing.STUFF));
-                    framed_buffer.WriteByte(Convert.ToByte(data - 250));
+                    framed_buffer.WriteByte(Convert.ToByte(data - Convert.ToByte(Framing.STUFF)));
                 }
                 else
                 {
