@@ -515,7 +515,7 @@ namespace Config.Domain
             {
                 case TEventSource.source_CTL_PANEL:
                     {
-                        if ((int)address >= (int)TPanelInputs.input_TOTAL_PANEL_IPS)
+                        if (address >= (int)TPanelInputs.input_TOTAL_PANEL_IPS)
                         {
                             range_error = true;
                         }
@@ -529,7 +529,7 @@ namespace Config.Domain
                 case TEventSource.source_RSI6:
                 case TEventSource.source_RSI7:
                     {
-                        if ((int)address >= (int)TRsiInputs.rsi_MAX_INPUTS)
+                        if (address >= (int)TRsiInputs.rsi_MAX_INPUTS)
                         {
                             range_error = true;
                         }
@@ -545,7 +545,7 @@ namespace Config.Domain
                 case TEventSource.source_UNKNOWN_USER:
                 case TEventSource.source_LEVEL1_FUNC:
                     {
-                        if ((int)address >= (int)TUserCircuits.MAX_USER_CCTS)
+                        if (address >= (int)TUserCircuits.MAX_USER_CCTS)
                         {
                             range_error = true;
                         }
@@ -553,7 +553,7 @@ namespace Config.Domain
                     }
                 case TEventSource.source_PSU:
                     {
-                        if ((int)address >= (int)TPsuInputs.psu_input_TOTAL_PSU_IPS)
+                        if (address >= (int)TPsuInputs.psu_input_TOTAL_PSU_IPS)
                         {
                             range_error = true;
                         }
@@ -604,7 +604,7 @@ namespace Config.Domain
                             // item in DISABLED_LIST_TEXT.
                             if (address >= (byte)TUserCircuits.user_cct_CTL_KEY)
                             {
-                                str_input = rm.GetString(ExLogEntry.USER_INPUT_STRING[address - 0x0A]);
+                                str_input = rm.GetString(ExLogEntry.USER_INPUT_STRING[address - (byte)TUserCircuits.user_cct_CTL_KEY]);
                             }
                             else
                             {
