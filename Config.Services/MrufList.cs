@@ -37,20 +37,19 @@ namespace Config.Services
         private void Initialise()
         {
             // read from the registry
-            bool read_all = false;
-            int i1 = 0;
+            int slot = 0;
             // Gaps in the numbering are skipped without stopping the read, so MRUF0 and MRUF2 with
-            // no MRUF1 still load both; read_all never changes.
-            while ((i1 < max_items) && (read_all == false))
+            // no MRUF1 still load both.
+            while (slot < max_items)
             {
-                object value = registry_services.GetValue("MRUF" + Convert.ToString(i1));
+                object value = registry_services.GetValue("MRUF" + Convert.ToString(slot));
 
                 if (value != null)
                 {
                     // Appended, so the items keep their order and a gap leaves no hole.
                     mruf_list.Add(Convert.ToString(value));
                 }
-                i1++;
+                slot++;
             }
 
             // remove items from list that are no longer in the registry
@@ -86,20 +85,20 @@ namespace Config.Services
         private void UpdateRegistry()
         {
             // clear the registry
-            int i1 = 0;
-            while (i1 < max_items)
+            int slot = 0;
+            while (slot < max_items)
             {
                 // Every slot up to max_items is deleted first so shortened lists leave no stale
                 // values behind.
-                registry_services.DeleteValue("MRUF" + Convert.ToString(i1));
-                i1++;
+                registry_services.DeleteValue("MRUF" + Convert.ToString(slot));
+                slot++;
             }
 
-            i1 = 0;
+            slot = 0;
             foreach (string item_name in mruf_list)
             {
-                registry_services.SetValue("MRUF" + Convert.ToString(i1), item_name);
-                i1++;
+                registry_services.SetValue("MRUF" + Convert.ToString(slot), item_name);
+                slot++;
             }
         }
 

@@ -133,9 +133,8 @@ namespace Config.Services
             // when the packets are decoded in queue order.
             int pb_count = config.Points.FindAll(pointto => pointto.Address == 0x0).Count;
 
-            // The count of 11 must match the length of description_strs and the number of
-            // TProgOutput values.
-            for (int i = 0; i < 11; i++)
+            // description_strs must hold one text for each TProgOutput value.
+            for (int i = 0; i < (int)EXProgOutputConfig.TProgOutput.MAX_PROG_OPS; i++)
             {
                 point = new ExPointTO();
                 // PointId equals the point's index in config.Points, so each point must be added
@@ -175,9 +174,8 @@ namespace Config.Services
 
             int pb_count = config.Points.FindAll(pointto => pointto.Address == 0x0).Count;
 
-            // The count of 6 must match the length of description_strs and the number of
-            // TProgInput values.
-            for (int i = 0; i < 6; i++)
+            // description_strs must hold one text for each TProgInput value.
+            for (int i = 0; i < (int)EXProgInputConfig.TProgInput.MAX_PROG_INPUTS; i++)
             {
                 point = new ExPointTO();
                 point.PointId = config.Points.Count;
@@ -211,7 +209,7 @@ namespace Config.Services
 
             int pb_count = config.Points.FindAll(pointto => pointto.Address == 0x0).Count;
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < (int)EXSounderConfig.TSounder.MAX_SOUNDERS; i++)
             {
                 point = new ExPointTO();
                 point.PointId = config.Points.Count;
@@ -252,7 +250,7 @@ namespace Config.Services
             // Create ZoneTO's
             if (config.Zones.Count < 1)
             {
-                for (int i = 0; i < 3; i++)
+                for (int i = 0; i < (int)EXZoneConfig.TZone.MAX_ZONES; i++)
                 {
                     config.Zones.Add(new ExZoneTO());
                     config.Zones[i].ConfigId = config.ConfigId;
@@ -268,7 +266,7 @@ namespace Config.Services
             zone.MCPMode = (ushort)ex_zone.MCPMode;
             zone.DetectorToSdrDelay = ex_zone.DetectorToSdrDelay;
             zone.MCPToSdrDelay = ex_zone.MCPToSdrDelay;
-            zone.VerifyTime = (ushort)ex_zone.VerificationTime;
+            zone.VerifyTime = ex_zone.VerificationTime;
             zone.ISZone = ex_zone.ISBarrierFitted;
             zone.Discriminate = ex_zone.MCPSupport;
             zone.ShortAsAlarm = ex_zone.TreatShortAsAlarm;
@@ -286,19 +284,18 @@ namespace Config.Services
             // follows them.
             foreach (uint p_level2 in ex_passcode.Level2Passcode)
             {
-                int level2 = (int)p_level2;
                 passcode = new ExPasscodeTO();
                 passcode.PasscodeId = config.Passcodes.Count;
                 passcode.ConfigId = config.ConfigId;
-                passcode.Level = (byte)2;
-                passcode.Passcode = level2;
+                passcode.Level = 2;
+                passcode.Passcode = (int)p_level2;
                 config.Passcodes.Add(passcode);
             }
 
             passcode = new ExPasscodeTO();
             passcode.PasscodeId = config.Passcodes.Count;
             passcode.ConfigId = config.ConfigId;
-            passcode.Level = (byte)3;
+            passcode.Level = 3;
             passcode.Passcode = (int)ex_passcode.Level3Passcode;
             config.Passcodes.Add(passcode);
         }
@@ -335,7 +332,7 @@ namespace Config.Services
             ExRSIUnitTO rsi_unit;
             // RSI units take addresses 1 to 7. On each unit, sub-address 0 is the unit itself, 1
             // to 3 are its inputs and 4 and 5 are its outputs.
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < (int)EXRSIConfig.TRSIUnitEnum.rsi_MAX_UNITS; i++)
             {
                 point = new ExPointTO();
                 point.PointId = config.Points.Count;
@@ -353,7 +350,7 @@ namespace Config.Services
                 rsi_unit.TickMute = ex_rsi_unit.TickMute;
                 config.RSIUnits.Add(rsi_unit);
 
-                for (int j = 0; j < 3; j++)
+                for (int j = 0; j < (int)EXRSIConfig.TRSIProgInput.rsi_MAX_INPUTS; j++)
                 {
                     // Inputs
                     point = new ExPointTO();
@@ -435,37 +432,37 @@ namespace Config.Services
                             // Unknown sub-commands are ignored.
                             switch (ae_msg.SubCommand)
                             {
-                                case 0x80:
+                                case EXExtinguishingConfig.SUB_CMD:
                                     DecodeExtinguishingPacket(config, ae_msg);
                                     break;
-                                case 0x81:
+                                case EXProgOutputConfig.SUB_CMD:
                                     DecodeOutputPacket(config, ae_msg);
                                     break;
-                                case 0x82:
+                                case EXProgInputConfig.SUB_CMD:
                                     DecodeInputPacket(config, ae_msg);
                                     break;
-                                case 0x83:
+                                case EXSounderConfig.SUB_CMD:
                                     DecodeSounderPacket(config, ae_msg);
                                     break;
-                                case 0x84:
+                                case EXZoneConfig.SUB_CMD:
                                     DecodeZonePacket(config, ae_msg);
                                     break;
-                                case 0x85:
+                                case EXPasscodeConfig.SUB_CMD:
                                     DecodePasscodePacket(config, ae_msg);
                                     break;
-                                case 0x86:
+                                case EXGeneralConfig.SUB_CMD:
                                     DecodeGeneralSettingsPacket(config, ae_msg);
                                     break;
-                                case 0x87:
+                                case EXRSIConfig.SUB_CMD:
                                     DecodeRSIUnitPacket(config, ae_msg);
                                     break;
-                                case 0x88:
+                                case EXDaylightSavingConfig.SUB_CMD:
                                     DecodeDaySavingPacket(config, ae_msg);
                                     break;
                             }
                             break;
                         // Panel summary packet
-                        case 0x2d:
+                        case PanelDetails.ResponseId:
                             DecodePanelSummaryPacket(config, new AdvancedPcMessage(ia_msg.ToMemoryStream()));
                             break;
                     }
@@ -596,7 +593,7 @@ namespace Config.Services
                                 // packets share the zone stage. Starting from cts_START, the first
                                 // packet is tagged cts_PANEL_SUMMARY, so the panel details request
                                 // must stay first in QueuePackets.
-                                if (progress.transfer_stage != ConfigTransferStage.cts_ZONE_CONFIG || ((AdvancedPcMessage)panel_tx_queue.Peek()).SubCommand != 0x84)
+                                if (progress.transfer_stage != ConfigTransferStage.cts_ZONE_CONFIG || ((AdvancedPcMessage)panel_tx_queue.Peek()).SubCommand != EXZoneConfig.SUB_CMD)
                                     progress.transfer_stage = (ConfigTransferStage) (progress.transfer_stage + 1);
                                 progress.comms_state = comms_state;
                                 // Set before sending, so a quick reply's state is not overwritten.

@@ -196,8 +196,8 @@ namespace Config.Services
                 // ID 3, which is its index once appended.
                 new_log.LogID = this.logs.Count;	// no of logs, not index
 
-                // use the first message to create the log
-                EXGetLogEntry time_info_msg;
+                // each entry message is decoded into a log entry
+                EXGetLogEntry entry_msg;
 
                 // EntryId counts down from the total count to 1 and EntryNo from count-1 to 0 in
                 // arrival order; with 5 entries the first received gets EntryId 5 and EntryNo 4
@@ -213,23 +213,23 @@ namespace Config.Services
                 // add the entries to the log
                 foreach (MemoryStream response_msg in response_messages)
                 {
-                    time_info_msg = new EXGetLogEntry();
-                    time_info_msg.Receive(response_msg);
+                    entry_msg = new EXGetLogEntry();
+                    entry_msg.Receive(response_msg);
 
                     ExLogEntryTO entry = new ExLogEntryTO();
                     entry.EntryId = entry_number--;
                     entry.LogId = new_log.LogID;
                     entry.EntryNo = (ushort)entry_id--;    // for sorting purposes
-                    entry.NetAddress = time_info_msg.PanelNetAddress;
+                    entry.NetAddress = entry_msg.PanelNetAddress;
 
-                    entry.CircuitNo = time_info_msg.CircuitNo;
-                    entry.Address = time_info_msg.Address;
-                    entry.SubAddress = time_info_msg.SubAddress;
-                    entry.Zone = time_info_msg.Zone;
-                    entry.State = time_info_msg.State;
-                    entry.Measurement = time_info_msg.Measurement;
-                    entry.AV = time_info_msg.AnalogueValue;
-                    entry.Timestamp = time_info_msg.Timestamp;
+                    entry.CircuitNo = entry_msg.CircuitNo;
+                    entry.Address = entry_msg.Address;
+                    entry.SubAddress = entry_msg.SubAddress;
+                    entry.Zone = entry_msg.Zone;
+                    entry.State = entry_msg.State;
+                    entry.Measurement = entry_msg.Measurement;
+                    entry.AV = entry_msg.AnalogueValue;
+                    entry.Timestamp = entry_msg.Timestamp;
 
                     entry.Origin = ExLogEntry.BuildEventSourceString((ExLogEntry.TEventSource)entry.CircuitNo);
                     entry.Circuit = ExLogEntry.BuildEventInputString((ExLogEntry.TEventSource)entry.CircuitNo, entry.Address);
@@ -330,12 +330,12 @@ namespace Config.Services
             private void bwkTransfer_DoWork(object sender, DoWorkEventArgs e)
             {
                 BackgroundWorker comms_worker = (BackgroundWorker)sender;
-                Queue<IAdvancedMessage> response_queue = new Queue<IAdvancedMessage>();
+                Queue<IAdvancedMessage> request_queue = new Queue<IAdvancedMessage>();
                 PanelGateway gateway = new PanelGateway(this.comms_channel);
                 int no_of_messages_to_receive = 0;
 
                 // queue up the first batch of messages to send to the panel
-                no_of_messages_to_receive = QueuePackets(ref response_queue, this.passcode, this.log_type);
+                no_of_messages_to_receive = QueuePackets(ref request_queue, this.passcode, this.log_type);
                 TransferProgress transfer_progress = e.Argument as TransferProgress;
 
                 // register a delegate for when we have a response
@@ -362,7 +362,7 @@ namespace Config.Services
                         switch (this.comms_state)
                         {
                             case CommsState.cs_SEND_MESSAGE:
-                                if (response_queue.Count > 0)
+                                if (request_queue.Count > 0)
                                 {
                                     // move to the next stage of the log transfer
                                     if (transfer_progress.transfer_stage != LogTransferStage.lts_LOG_ENTRY) transfer_progress.transfer_stage++;
@@ -372,7 +372,7 @@ namespace Config.Services
                                     this.comms_state = CommsState.cs_WAITING_FOR_RESPONSE;
 
                                     // send the next message
-                                    gateway.AddOutMessage(response_queue.Dequeue());
+                                    gateway.AddOutMessage(request_queue.Dequeue());
                                 }
                                 else
                                 {
@@ -400,7 +400,7 @@ namespace Config.Services
                                     if (transfer_progress.transfer_stage == LogTransferStage.lts_LOG_STATISTICS)
                                     {
                                         // substitute in the message we really wanted and work out which packets to request
-                                        no_of_messages_to_receive = QueueLogEntryRequests(ref response_queue, log_type, this.message);
+                                        no_of_messages_to_receive = QueueLogEntryRequests(ref request_queue, log_type, this.message);
                                     }
 
                                     // check if we are supporting this product
@@ -522,7 +522,7 @@ namespace Config.Services
                 {
                     // queue up entries as they come along
                     if ((transfer_progress.transfer_stage == LogTransferStage.lts_LOG_ENTRY) && 
-                        (msg.Id == 57) )
+                        (msg.Id == EXGetLogEntry.RESPONSE_ID) )
                     {
                         this.log_data.Enqueue(msg.Data);
                     }
