@@ -1176,10 +1176,10 @@ namespace Config.Presenter
             // top table and one detail table, giving 12 tables for 12 names.
             for (int i = 1; i < TABLE_NAME_RESOURCE_STR.Length; i++)
             {
-                DataRow dw = db.Tables[tableno].NewRow();
-                dw["Id"] = i;
-                dw["Setting"] = table_name_str_resource.GetString(TABLE_NAME_RESOURCE_STR[i]);
-                db.Tables[tableno].Rows.Add(dw);
+                DataRow row = db.Tables[tableno].NewRow();
+                row["Id"] = i;
+                row["Setting"] = table_name_str_resource.GetString(TABLE_NAME_RESOURCE_STR[i]);
+                db.Tables[tableno].Rows.Add(row);
                 // This table is added with an empty name, so the loop reaches it by index and
                 // never by name.
                 db.Tables.Add("");
@@ -1193,127 +1193,127 @@ namespace Config.Presenter
             //Add columns to each table.
             //Detection Zone Settings
             tableno = (int)CfgTables.tblDET_ZONE;
-            DataColumn aw = db.Tables[tableno].Columns.Add("Setting");
-            aw.Caption = resource_manager.GetString("Str_Setting");
+            DataColumn column = db.Tables[tableno].Columns.Add("Setting");
+            column.Caption = resource_manager.GetString("Str_Setting");
                 
             List<ExZoneTO> zones = site.Nodes[0].Configurations[0].Zones;
             foreach (ExZoneTO zoneto in zones)
             {
-                aw = db.Tables[tableno].Columns.Add("Zone" + zoneto.Number.ToString());
-                aw.Caption = resource_manager.GetString("Str_Zone") + " " + zoneto.Number.ToString();
+                column = db.Tables[tableno].Columns.Add("Zone" + zoneto.Number.ToString());
+                column.Caption = resource_manager.GetString("Str_Zone") + " " + zoneto.Number.ToString();
             }
 
-            aw = db.Tables[tableno].Columns.Add("Notes");
-            aw.Caption = resource_manager.GetString("Str_Notes");
+            column = db.Tables[tableno].Columns.Add("Notes");
+            column.Caption = resource_manager.GetString("Str_Notes");
 
             //Individual Sounder Settings
             tableno = (int)CfgTables.tblSDR_CIRCUIT;
-            aw = db.Tables[tableno].Columns.Add("Setting");
-            aw.Caption = resource_manager.GetString("Str_Setting");
+            column = db.Tables[tableno].Columns.Add("Setting");
+            column.Caption = resource_manager.GetString("Str_Setting");
 
             for (int i = 1; i <= site.Nodes[0].Configurations[0].Sounders.Count; i++)
             {
-                aw = db.Tables[tableno].Columns.Add("Sounder" + i.ToString());
+                column = db.Tables[tableno].Columns.Add("Sounder" + i.ToString());
                 if (i < 3)
-                    aw.Caption = resource_manager.GetString("Str_Sounder") + " " + i.ToString() + " " + resource_manager.GetString("Str_Bracket_Fire_Alarm");
+                    column.Caption = resource_manager.GetString("Str_Sounder") + " " + i.ToString() + " " + resource_manager.GetString("Str_Bracket_Fire_Alarm");
                 else
-                    aw.Caption = resource_manager.GetString("Str_Sounder") + " " + i.ToString() + " " + resource_manager.GetString("Str_Bracket_Gas_Alarm");
+                    column.Caption = resource_manager.GetString("Str_Sounder") + " " + i.ToString() + " " + resource_manager.GetString("Str_Bracket_Gas_Alarm");
             }
 
-            aw = db.Tables[tableno].Columns.Add("Notes");
-            aw.Caption = resource_manager.GetString("Str_Notes");
+            column = db.Tables[tableno].Columns.Add("Notes");
+            column.Caption = resource_manager.GetString("Str_Notes");
 
             //Alarm Pulsing Patterns
             tableno = (int)CfgTables.tblPATTERNS;
-            aw = db.Tables[tableno].Columns.Add("Pulse1OnTime");
-            aw.Caption = resource_manager.GetString("Str_Pulse1_On_Time");
-            aw = db.Tables[tableno].Columns.Add("Pulse1OffTime");
-            aw.Caption = resource_manager.GetString("Str_Pulse1_Off_Time");
-            aw = db.Tables[tableno].Columns.Add("Pulse2OnTime");
-            aw.Caption = resource_manager.GetString("Str_Pulse2_On_Time");
-            aw = db.Tables[tableno].Columns.Add("Pulse2OffTime");
-            aw.Caption = resource_manager.GetString("Str_Pulse2_Off_Time");
-            aw = db.Tables[tableno].Columns.Add("ReleaseOnHoldOnTime");
-            aw.Caption = resource_manager.GetString("Str_Release_On_Hold_On_Time");
-            aw = db.Tables[tableno].Columns.Add("ReleaseOnHoldOffTime");
-            aw.Caption = resource_manager.GetString("Str_Release_On_Hold_Off_Time");
+            column = db.Tables[tableno].Columns.Add("Pulse1OnTime");
+            column.Caption = resource_manager.GetString("Str_Pulse1_On_Time");
+            column = db.Tables[tableno].Columns.Add("Pulse1OffTime");
+            column.Caption = resource_manager.GetString("Str_Pulse1_Off_Time");
+            column = db.Tables[tableno].Columns.Add("Pulse2OnTime");
+            column.Caption = resource_manager.GetString("Str_Pulse2_On_Time");
+            column = db.Tables[tableno].Columns.Add("Pulse2OffTime");
+            column.Caption = resource_manager.GetString("Str_Pulse2_Off_Time");
+            column = db.Tables[tableno].Columns.Add("ReleaseOnHoldOnTime");
+            column.Caption = resource_manager.GetString("Str_Release_On_Hold_On_Time");
+            column = db.Tables[tableno].Columns.Add("ReleaseOnHoldOffTime");
+            column.Caption = resource_manager.GetString("Str_Release_On_Hold_Off_Time");
              
             //Extinguishing General Settings
             tableno = (int)CfgTables.tblEXTINGUISHING;
-            aw = db.Tables[tableno].Columns.Add("Parameter");
-            aw.Caption = resource_manager.GetString("Str_Parameter");
-            aw = db.Tables[tableno].Columns.Add("Setting");
-            aw.Caption = resource_manager.GetString("Str_Setting");
-            aw = db.Tables[tableno].Columns.Add("Notes");
-            aw.Caption = resource_manager.GetString("Str_Notes");
+            column = db.Tables[tableno].Columns.Add("Parameter");
+            column.Caption = resource_manager.GetString("Str_Parameter");
+            column = db.Tables[tableno].Columns.Add("Setting");
+            column.Caption = resource_manager.GetString("Str_Setting");
+            column = db.Tables[tableno].Columns.Add("Notes");
+            column.Caption = resource_manager.GetString("Str_Notes");
 
             //Automatic Release Settings
             tableno = (int)CfgTables.tblRELEASE_SETUP;
-            aw = db.Tables[tableno].Columns.Add("Parameter");
-            aw.Caption = resource_manager.GetString("Str_Parameter");
+            column = db.Tables[tableno].Columns.Add("Parameter");
+            column.Caption = resource_manager.GetString("Str_Parameter");
 
             foreach (ExZoneTO zoneto in zones)
             {
-                aw = db.Tables[tableno].Columns.Add("Zone" + zoneto.Number.ToString());
-                aw.Caption = resource_manager.GetString("Str_Zone") + " " + zoneto.Number.ToString();
+                column = db.Tables[tableno].Columns.Add("Zone" + zoneto.Number.ToString());
+                column.Caption = resource_manager.GetString("Str_Zone") + " " + zoneto.Number.ToString();
             }
 
-            aw = db.Tables[tableno].Columns.Add("Notes");
-            aw.Caption = resource_manager.GetString("Str_Notes");
+            column = db.Tables[tableno].Columns.Add("Notes");
+            column.Caption = resource_manager.GetString("Str_Notes");
 
             //General Settings
             tableno = (int)CfgTables.tblGENERAL;
-            aw = db.Tables[tableno].Columns.Add("Parameter");
-            aw.Caption = resource_manager.GetString("Str_Parameter");
-            aw = db.Tables[tableno].Columns.Add("Setting");
-            aw.Caption = resource_manager.GetString("Str_Setting");
-            aw = db.Tables[tableno].Columns.Add("Notes");
-            aw.Caption = resource_manager.GetString("Str_Notes");
+            column = db.Tables[tableno].Columns.Add("Parameter");
+            column.Caption = resource_manager.GetString("Str_Parameter");
+            column = db.Tables[tableno].Columns.Add("Setting");
+            column.Caption = resource_manager.GetString("Str_Setting");
+            column = db.Tables[tableno].Columns.Add("Notes");
+            column.Caption = resource_manager.GetString("Str_Notes");
 
             //Passcode Settings
             tableno = (int)CfgTables.tblPASSCODES;
-            aw = db.Tables[tableno].Columns.Add("Parameter");
-            aw.Caption = resource_manager.GetString("Str_Parameter");
-            aw = db.Tables[tableno].Columns.Add("Setting");
-            aw.Caption = resource_manager.GetString("Str_Setting");
-            aw = db.Tables[tableno].Columns.Add("Notes");
-            aw.Caption = resource_manager.GetString("Str_Notes");
+            column = db.Tables[tableno].Columns.Add("Parameter");
+            column.Caption = resource_manager.GetString("Str_Parameter");
+            column = db.Tables[tableno].Columns.Add("Setting");
+            column.Caption = resource_manager.GetString("Str_Setting");
+            column = db.Tables[tableno].Columns.Add("Notes");
+            column.Caption = resource_manager.GetString("Str_Notes");
 
             //Day Saving Settings
             tableno = (int)CfgTables.tblDAY_SAVING;
-            aw = db.Tables[tableno].Columns.Add("Parameter");
-            aw.Caption = resource_manager.GetString("Str_Parameter");
-            aw = db.Tables[tableno].Columns.Add("Setting");
-            aw.Caption = resource_manager.GetString("Str_Setting");
-            aw = db.Tables[tableno].Columns.Add("Notes");
-            aw.Caption = resource_manager.GetString("Str_Notes");
+            column = db.Tables[tableno].Columns.Add("Parameter");
+            column.Caption = resource_manager.GetString("Str_Parameter");
+            column = db.Tables[tableno].Columns.Add("Setting");
+            column.Caption = resource_manager.GetString("Str_Setting");
+            column = db.Tables[tableno].Columns.Add("Notes");
+            column.Caption = resource_manager.GetString("Str_Notes");
 
             //Panel Input Settings
             tableno = (int)CfgTables.tblPANEL_INPUTS;
-            aw = db.Tables[tableno].Columns.Add("Input");
-            aw.Caption = resource_manager.GetString("Str_Input");
-            aw = db.Tables[tableno].Columns.Add("Mode");
-            aw.Caption = resource_manager.GetString("Str_Mode");
+            column = db.Tables[tableno].Columns.Add("Input");
+            column.Caption = resource_manager.GetString("Str_Input");
+            column = db.Tables[tableno].Columns.Add("Mode");
+            column.Caption = resource_manager.GetString("Str_Mode");
 
             //Panel Output Settings
             tableno = (int)CfgTables.tblOUTPUTS;
-            aw = db.Tables[tableno].Columns.Add("Output");
-            aw.Caption = resource_manager.GetString("Str_Output");
-            aw = db.Tables[tableno].Columns.Add("Mode");
-            aw.Caption = resource_manager.GetString("Str_Mode");
-            aw = db.Tables[tableno].Columns.Add("Inverted");
-            aw.Caption = resource_manager.GetString("Str_Inverted");
+            column = db.Tables[tableno].Columns.Add("Output");
+            column.Caption = resource_manager.GetString("Str_Output");
+            column = db.Tables[tableno].Columns.Add("Mode");
+            column.Caption = resource_manager.GetString("Str_Mode");
+            column = db.Tables[tableno].Columns.Add("Inverted");
+            column.Caption = resource_manager.GetString("Str_Inverted");
 
             //RSI Settings
             tableno = (int)CfgTables.tblRSI;
-            aw = db.Tables[tableno].Columns.Add("RSI");
-            aw.Caption = resource_manager.GetString("Str_Rsi");
-            aw = db.Tables[tableno].Columns.Add("InUse");
-            aw.Caption = resource_manager.GetString("Str_In_Use");
-            aw = db.Tables[tableno].Columns.Add("Buzzer");
-            aw.Caption = resource_manager.GetString("Str_Buzzer");
-            aw = db.Tables[tableno].Columns.Add("TickMutes");
-            aw.Caption = resource_manager.GetString("Str_Tick_Mutes");
+            column = db.Tables[tableno].Columns.Add("RSI");
+            column.Caption = resource_manager.GetString("Str_Rsi");
+            column = db.Tables[tableno].Columns.Add("InUse");
+            column.Caption = resource_manager.GetString("Str_In_Use");
+            column = db.Tables[tableno].Columns.Add("Buzzer");
+            column.Caption = resource_manager.GetString("Str_Buzzer");
+            column = db.Tables[tableno].Columns.Add("TickMutes");
+            column.Caption = resource_manager.GetString("Str_Tick_Mutes");
 
             // The last input column of an RSI is always the key switch. With max_rsi_inputs = 3
             // the columns are Input1Mode, Input2Mode and KeySwitchInputMode.
@@ -1321,22 +1321,22 @@ namespace Config.Presenter
             {
                 if (i < max_rsi_inputs)
                 {
-                    aw = db.Tables[tableno].Columns.Add("Input" + i.ToString() + "Mode");
-                    aw.Caption = resource_manager.GetString("Str_Input") + " " + i.ToString() + " " + resource_manager.GetString("Str_Mode");
+                    column = db.Tables[tableno].Columns.Add("Input" + i.ToString() + "Mode");
+                    column.Caption = resource_manager.GetString("Str_Input") + " " + i.ToString() + " " + resource_manager.GetString("Str_Mode");
                 }
                 else
                 {
-                    aw = db.Tables[tableno].Columns.Add("KeySwitchInputMode");
-                    aw.Caption = resource_manager.GetString("Str_Key_Switch_Input_Mode");
+                    column = db.Tables[tableno].Columns.Add("KeySwitchInputMode");
+                    column.Caption = resource_manager.GetString("Str_Key_Switch_Input_Mode");
                 }
             }
 
             for (int j = 1; j <= max_rsi_outputs; j++)
             {
-                aw = db.Tables[tableno].Columns.Add("Output" + j.ToString() + "Mode");
-                aw.Caption = resource_manager.GetString("Str_Output") + " " + j.ToString() + " " + resource_manager.GetString("Str_Mode");
-                aw = db.Tables[tableno].Columns.Add("Output" + j.ToString() + "Invert");
-                aw.Caption = resource_manager.GetString("Str_Output") + " " + j.ToString() + " " + resource_manager.GetString("Str_Invert");
+                column = db.Tables[tableno].Columns.Add("Output" + j.ToString() + "Mode");
+                column.Caption = resource_manager.GetString("Str_Output") + " " + j.ToString() + " " + resource_manager.GetString("Str_Mode");
+                column = db.Tables[tableno].Columns.Add("Output" + j.ToString() + "Invert");
+                column.Caption = resource_manager.GetString("Str_Output") + " " + j.ToString() + " " + resource_manager.GetString("Str_Invert");
             }
 
             //create table relationships
@@ -1502,46 +1502,46 @@ namespace Config.Presenter
 
         private DataRow AddDetailRow(DataTable tbl, int tlid, bool post_row, Queue<object> data_q)
         {
-            DataRow dw = tbl.NewRow();
+            DataRow row = tbl.NewRow();
             string colname;
 
             // Id is the row count before the add, so ids go 0, 1, 2 … only when every row is
             // posted. A row that is not posted leaves the next row with the same id.
-            dw["Id"] = tbl.Rows.Count;
-            dw["TLId"] = tlid;
+            row["Id"] = tbl.Rows.Count;
+            row["TLId"] = tlid;
 
             // The queue holds column name and value pairs. Draining it fully leaves it empty, so
             // callers can reuse one queue for the next row.
             while (data_q.Count > 0)
             {
                 colname = (string)data_q.Dequeue();
-                dw[colname] = data_q.Dequeue();
+                row[colname] = data_q.Dequeue();
             }
 
             if (post_row)
-                tbl.Rows.Add(dw);
+                tbl.Rows.Add(row);
 
-            return dw;
+            return row;
         }
 
         private DataRow AddDetailRow(DataTable tbl, int foreign_key, bool post_row, object[] data)
         {
-            DataRow dw = tbl.NewRow();
+            DataRow row = tbl.NewRow();
 
-            dw["Id"] = tbl.Rows.Count;
-            dw["TLId"] = foreign_key;
+            row["Id"] = tbl.Rows.Count;
+            row["TLId"] = foreign_key;
 
             // The data array is flat pairs of name and value: {"Setting", x, "Notes", y} fills two
             // columns. An odd length would read past the end.
             for (int i = 0; i < data.Length; i += 2)
             {
-                dw[(string)data[i]] = data[i+1];
+                row[(string)data[i]] = data[i+1];
             }
 
             if (post_row)
-                tbl.Rows.Add(dw);
+                tbl.Rows.Add(row);
 
-            return dw;
+            return row;
         }
 
         private string BoolToYN(bool value)
@@ -1591,18 +1591,18 @@ namespace Config.Presenter
                 // cases must follow that order.
                 for (int i = 0; i < tbl.Rows.Count; i++)
                 {
-                    DataRow dw = tbl.Rows[i];
-                    dw.BeginEdit();
+                    DataRow row = tbl.Rows[i];
+                    row.BeginEdit();
                     switch (i)
                     {
-                        case 0: dw[coln] = TimeInSecStr(zoneto.DetectorToSdrDelay); break;
-                        case 1: dw[coln] = TimeInSecStr(zoneto.VerifyTime); break;
-                        case 2: dw[coln] = BoolToYN(zoneto.ISZone); break;
-                        case 3: dw[coln] = BoolToYN(zoneto.ShortAsAlarm); break;
-                        case 4: dw[coln] = BoolToYN(zoneto.NonLatchAlarm); break;
+                        case 0: row[coln] = TimeInSecStr(zoneto.DetectorToSdrDelay); break;
+                        case 1: row[coln] = TimeInSecStr(zoneto.VerifyTime); break;
+                        case 2: row[coln] = BoolToYN(zoneto.ISZone); break;
+                        case 3: row[coln] = BoolToYN(zoneto.ShortAsAlarm); break;
+                        case 4: row[coln] = BoolToYN(zoneto.NonLatchAlarm); break;
                         default: break;
                     }
-                    dw.EndEdit();
+                    row.EndEdit();
                 }
             }
         }
@@ -1776,11 +1776,11 @@ namespace Config.Presenter
 
             if (SiteHasMissingConfigData(site))
             {
-                foreach (DataRow dw in tbl.Rows)
+                foreach (DataRow row in tbl.Rows)
                 {
-                    dw.BeginEdit();
-                    dw["Setting"] = resource_manager.GetString("Str_Unavailable");
-                    dw.EndEdit();
+                    row.BeginEdit();
+                    row["Setting"] = resource_manager.GetString("Str_Unavailable");
+                    row.EndEdit();
                 }
             }
         }
@@ -1840,11 +1840,11 @@ namespace Config.Presenter
 
             if (SiteHasMissingConfigData(site))
             {
-                foreach (DataRow dw in tbl.Rows)
+                foreach (DataRow row in tbl.Rows)
                 {
-                    dw.BeginEdit();
-                    dw["Setting"] = resource_manager.GetString("Str_Unavailable");
-                    dw.EndEdit();
+                    row.BeginEdit();
+                    row["Setting"] = resource_manager.GetString("Str_Unavailable");
+                    row.EndEdit();
                 }
             }
         }
@@ -1902,11 +1902,11 @@ namespace Config.Presenter
         
             if (SiteHasMissingConfigData(site))
             {
-                foreach (DataRow dw in tbl.Rows)
+                foreach (DataRow row in tbl.Rows)
                 {
-                    dw.BeginEdit();
-                    dw["Setting"] = resource_manager.GetString("Str_Unavailable");
-                    dw.EndEdit();
+                    row.BeginEdit();
+                    row["Setting"] = resource_manager.GetString("Str_Unavailable");
+                    row.EndEdit();
                 }
             }
         }
