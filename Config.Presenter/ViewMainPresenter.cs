@@ -278,7 +278,7 @@ namespace Config.Presenter
                 // visible. The event log is chosen over the fire log.
                 if (!view.Grid.Visible && site.Nodes[0].Logs != null && site.Nodes[0].Logs.Count > 0)
                 {
-                    if (site.Nodes[0].Logs.FindAll(logto => logto.LogType == 0).Count > 0)
+                    if (site.Nodes[0].Logs.FindAll(logto => logto.LogType == (byte)LanneNia.Message.EXGetLogStatistics.TLogType.log_EVENTS).Count > 0)
                     {
                         OnViewEventLog(null);
                     }
@@ -754,7 +754,7 @@ namespace Config.Presenter
                 transferring_data = true;
                 // The transfer starts from its constructor and reports through the callbacks. The
                 // new object is not kept. It writes into the first node's configuration list.
-                TransferConfig transfer_config = new TransferConfig(DEF_L3_CODE, comms_channel, site.Nodes[0].Configurations, OnCommsProgressUpdate, OnRetrieveConfigFinished);
+                new TransferConfig(DEF_L3_CODE, comms_channel, site.Nodes[0].Configurations, OnCommsProgressUpdate, OnRetrieveConfigFinished);
             }
             else
             {
@@ -771,7 +771,7 @@ namespace Config.Presenter
             {
                 changes_made_since_save = true;
                 new_log.VersionRetrievedBy = Application.ProductVersion;
-                if (new_log.LogType == 1)
+                if (new_log.LogType == (byte)LanneNia.Message.EXGetLogStatistics.TLogType.log_FIRES)
                 {
                     OnViewFireLog(null);
                 }
@@ -789,7 +789,7 @@ namespace Config.Presenter
                 transferring_data = true;
                 // The new log is added to the first node's Logs list. OnRetrieveLogCompleted then
                 // shows it by type: 1 is fire, anything else is event.
-                TransferLog transfer_log = new TransferLog(comms_channel, LanneNia.Message.EXGetLogStatistics.TLogType.log_EVENTS, DEF_L3_CODE, site.Nodes[0].Logs, OnCommsProgressLogUpdate, OnRetrieveLogCompleted);
+                new TransferLog(comms_channel, LanneNia.Message.EXGetLogStatistics.TLogType.log_EVENTS, DEF_L3_CODE, site.Nodes[0].Logs, OnCommsProgressLogUpdate, OnRetrieveLogCompleted);
             }
             else
             {
@@ -802,7 +802,7 @@ namespace Config.Presenter
             if (CommsIsPossible())
             {
                 transferring_data = true;
-                TransferLog transfer_log = new TransferLog(comms_channel, LanneNia.Message.EXGetLogStatistics.TLogType.log_FIRES, DEF_L3_CODE, site.Nodes[0].Logs, OnCommsProgressLogUpdate, OnRetrieveLogCompleted);
+                new TransferLog(comms_channel, LanneNia.Message.EXGetLogStatistics.TLogType.log_FIRES, DEF_L3_CODE, site.Nodes[0].Logs, OnCommsProgressLogUpdate, OnRetrieveLogCompleted);
             }
             else
             {
@@ -881,7 +881,7 @@ namespace Config.Presenter
             bool configured = false;
             if (site != null && site.Nodes != null && site.Nodes.Count > 0 && site.Nodes[0].Logs != null)
             {
-                if (site.Nodes[0].Logs.FindAll(logto => logto.LogType == 0).Count > 0)
+                if (site.Nodes[0].Logs.FindAll(logto => logto.LogType == (byte)LanneNia.Message.EXGetLogStatistics.TLogType.log_EVENTS).Count > 0)
                     configured = true;
             }
             cmd.Enabled = configured;
@@ -915,7 +915,7 @@ namespace Config.Presenter
             bool configured = false;
             if (site != null && site.Nodes != null && site.Nodes.Count > 0 && site.Nodes[0].Logs != null)
             {
-                if (site.Nodes[0].Logs.FindAll(logto => logto.LogType == 1).Count > 0)
+                if (site.Nodes[0].Logs.FindAll(logto => logto.LogType == (byte)LanneNia.Message.EXGetLogStatistics.TLogType.log_FIRES).Count > 0)
                     configured = true;
             }
             cmd.Enabled = configured;
@@ -1055,7 +1055,7 @@ namespace Config.Presenter
             int files_loaded;
             FileInfo fi;
             AppMenuFileLabel lbl;
-            List<string> items = new List<string>();
+            List<string> items;
 
             items = new List<string>(mru_files.Items.ToArray());
             foreach (Control c in view.MrufPanel.Controls)
@@ -1563,7 +1563,7 @@ namespace Config.Presenter
         private string TimeInSecAsMinuteStr(int seconds)
         {
             // Whole minutes only: 90 seconds shows as "1 minute".
-            int time_in_mins = (int)seconds / 60;
+            int time_in_mins = seconds / 60;
             if (time_in_mins == 1)
                 return resource_manager.GetString("Str_One_Minute");
             else
@@ -1633,7 +1633,7 @@ namespace Config.Presenter
                     // out of range shows as invalid and does not throw. ZoneOperation is read by
                     // zone position i, so every sounder must have at least as many entries as
                     // there are zones.
-                    data.Enqueue(sounder_mode_str_resource.GetString(SDR_MODE_RESOURCE_STR[Math.Min((int)sounders[j - 1].ZoneOperation[i].Operation, (int)(SDR_MODE_RESOURCE_STR.Length - 1))]));
+                    data.Enqueue(sounder_mode_str_resource.GetString(SDR_MODE_RESOURCE_STR[Math.Min(sounders[j - 1].ZoneOperation[i].Operation, SDR_MODE_RESOURCE_STR.Length - 1)]));
                 }
 
                 AddDetailRow(tbl, (int)CfgTables.tblSDR_CIRCUIT, true, data);
@@ -1647,7 +1647,7 @@ namespace Config.Presenter
             for (int j = 1; j <= sounders.Count; j++)
             {
                 data.Enqueue("Sounder" + j.ToString());
-                data.Enqueue(sounder_mode_str_resource.GetString(SDR_MODE_RESOURCE_STR[Math.Min((int)sounders[j - 1].Stage1, (int)(SDR_MODE_RESOURCE_STR.Length - 1))]));
+                data.Enqueue(sounder_mode_str_resource.GetString(SDR_MODE_RESOURCE_STR[Math.Min(sounders[j - 1].Stage1, SDR_MODE_RESOURCE_STR.Length - 1)]));
             }
 
             AddDetailRow(tbl, (int)CfgTables.tblSDR_CIRCUIT, true, data);
@@ -1661,7 +1661,7 @@ namespace Config.Presenter
             for (int j = 1; j <= sounders.Count; j++)
             {
                 data.Enqueue("Sounder" + j.ToString());
-                data.Enqueue(sounder_mode_str_resource.GetString(SDR_MODE_RESOURCE_STR[Math.Min((int)sounders[j - 1].Countdown, (int)(SDR_MODE_RESOURCE_STR.Length - 1))]));
+                data.Enqueue(sounder_mode_str_resource.GetString(SDR_MODE_RESOURCE_STR[Math.Min(sounders[j - 1].Countdown, SDR_MODE_RESOURCE_STR.Length - 1)]));
             }
 
             AddDetailRow(tbl, (int)CfgTables.tblSDR_CIRCUIT, true, data);
@@ -1675,7 +1675,7 @@ namespace Config.Presenter
             for (int j = 1; j <= sounders.Count; j++)
             {
                 data.Enqueue("Sounder" + j.ToString());
-                data.Enqueue(sounder_mode_str_resource.GetString(SDR_MODE_RESOURCE_STR[Math.Min((int)sounders[j - 1].Stage2, (int)(SDR_MODE_RESOURCE_STR.Length - 1))]));
+                data.Enqueue(sounder_mode_str_resource.GetString(SDR_MODE_RESOURCE_STR[Math.Min(sounders[j - 1].Stage2, SDR_MODE_RESOURCE_STR.Length - 1)]));
             }
 
             AddDetailRow(tbl, (int)CfgTables.tblSDR_CIRCUIT, true, data);
@@ -1689,7 +1689,7 @@ namespace Config.Presenter
             for (int j = 1; j <= sounders.Count; j++)
             {
                 data.Enqueue("Sounder" + j.ToString());
-                data.Enqueue(sounder_mode_str_resource.GetString(SDR_MODE_RESOURCE_STR[Math.Min((int)sounders[j - 1].SoundAlarm, (int)(SDR_MODE_RESOURCE_STR.Length - 1))]));
+                data.Enqueue(sounder_mode_str_resource.GetString(SDR_MODE_RESOURCE_STR[Math.Min(sounders[j - 1].SoundAlarm, SDR_MODE_RESOURCE_STR.Length - 1)]));
             }
 
             AddDetailRow(tbl, (int)CfgTables.tblSDR_CIRCUIT, true, data);
@@ -1768,7 +1768,7 @@ namespace Config.Presenter
             AddDetailRow(tbl, (int)CfgTables.tblEXTINGUISHING, true, new object[] { "Parameter", resource_manager.GetString("Str_Countdown_Time_Manual_Trigger"), "Setting", TimeInSecStr(extto.ActManualDelay), "Notes", resource_manager.GetString("Str_0_To_60_Seconds") });
             AddDetailRow(tbl, (int)CfgTables.tblEXTINGUISHING, true, new object[] { "Parameter", resource_manager.GetString("Str_Release_Period"), "Setting", TimeInSecStr(extto.ReleaseDuration), "Notes", resource_manager.GetString("Str_0_To_600_Seconds") }); //seconds
             AddDetailRow(tbl, (int)CfgTables.tblEXTINGUISHING, true, new object[] { "Parameter", resource_manager.GetString("Str_Reset_Inhibit_Time"), "Setting", TimeInSecAsMinuteStr(extto.TimeBeforeReset), "Notes", resource_manager.GetString("Str_0_To_30_Minutes") });  //minutes
-            AddDetailRow(tbl, (int)CfgTables.tblEXTINGUISHING, true, new object[] { "Parameter", resource_manager.GetString("Str_Countdown_Timer_Following_Hold"), "Setting", hold_time_str_resource.GetString(HOLD_TIME_RESOURCE_STR[Math.Min((int)extto.HoldMode, (int)(HOLD_TIME_RESOURCE_STR.Length - 1))]), "Notes", resource_manager.GetString("Str_Countdown_Timer_Following_Hold_Options") });
+            AddDetailRow(tbl, (int)CfgTables.tblEXTINGUISHING, true, new object[] { "Parameter", resource_manager.GetString("Str_Countdown_Timer_Following_Hold"), "Setting", hold_time_str_resource.GetString(HOLD_TIME_RESOURCE_STR[Math.Min(extto.HoldMode, HOLD_TIME_RESOURCE_STR.Length - 1)]), "Notes", resource_manager.GetString("Str_Countdown_Timer_Following_Hold_Options") });
             AddDetailRow(tbl, (int)CfgTables.tblEXTINGUISHING, true, new object[] { "Parameter", resource_manager.GetString("Str_Gas_Reset_During_Countdown"), "Setting", extto.ResetInDelay ? resource_manager.GetString("Str_Allow_Reset") : resource_manager.GetString("Str_Prevent_Reset"), "Notes", resource_manager.GetString("Str_Reset_Options") });
             AddDetailRow(tbl, (int)CfgTables.tblEXTINGUISHING, true, new object[] { "Parameter", resource_manager.GetString("Str_Flow_Detection_Required_For_Released_State"), "Setting", BoolToYN(extto.FlowDetect), "Notes", resource_manager.GetString("Str_Yes_Or_No") });
             AddDetailRow(tbl, (int)CfgTables.tblEXTINGUISHING, true, new object[] { "Parameter", resource_manager.GetString("Str_Extract_Timer"), "Setting", TimeInSecAsMinuteStr(extto.ExtractionTime), "Notes", resource_manager.GetString("Str_0_To_120_Minutes") });
@@ -1934,7 +1934,7 @@ namespace Config.Presenter
                 ExInputTO input = site.Nodes[0].Configurations[0].Inputs.Find(inputto => (inputto.PointId == pointto.PointId) && (pointto.Address == 0));
                 if (input != null)
                 {
-                    AddDetailRow(db.Tables[(int)CfgTables.tblPANEL_INPUTS], (int)CfgTables.tblPANEL_INPUTS, true, new object[] { "Input", pointto.Description, "Mode", in_action_str_resource.GetString(IN_ACTION_RESOURCE_STR[Math.Min((int)input.Action, (int)(IN_ACTION_RESOURCE_STR.Length - 1))]) });
+                    AddDetailRow(db.Tables[(int)CfgTables.tblPANEL_INPUTS], (int)CfgTables.tblPANEL_INPUTS, true, new object[] { "Input", pointto.Description, "Mode", in_action_str_resource.GetString(IN_ACTION_RESOURCE_STR[Math.Min(input.Action, IN_ACTION_RESOURCE_STR.Length - 1)]) });
                 }
             }
         }
@@ -1966,7 +1966,7 @@ namespace Config.Presenter
                 ExOutputTO output = outputs.Find(outputto => (outputto.PointId == pointto.PointId) && (pointto.Address == 0));
                 if (output != null)
                 {
-                    AddDetailRow(tbl, (int)CfgTables.tblOUTPUTS, true, new object[] { "Output", pointto.Description, "Mode", out_style_str_resource.GetString(OUT_STYLE_RESOURCE_STR[Math.Min((int)output.Style, (int)(OUT_STYLE_RESOURCE_STR.Length - 1))]), "Inverted", BoolToYN(output.Invert) });
+                    AddDetailRow(tbl, (int)CfgTables.tblOUTPUTS, true, new object[] { "Output", pointto.Description, "Mode", out_style_str_resource.GetString(OUT_STYLE_RESOURCE_STR[Math.Min(output.Style, OUT_STYLE_RESOURCE_STR.Length - 1)]), "Inverted", BoolToYN(output.Invert) });
                 }
             }
         }
@@ -2029,7 +2029,7 @@ namespace Config.Presenter
                         {
                             data.Enqueue("KeySwitchInputMode");
                         }
-                        data.Enqueue(in_action_str_resource.GetString(IN_ACTION_RESOURCE_STR[Math.Min((int)rsi_input.Action, (int)(IN_ACTION_RESOURCE_STR.Length - 1))]));
+                        data.Enqueue(in_action_str_resource.GetString(IN_ACTION_RESOURCE_STR[Math.Min(rsi_input.Action, IN_ACTION_RESOURCE_STR.Length - 1)]));
                         ct++;
                     }
                 }
@@ -2041,7 +2041,7 @@ namespace Config.Presenter
                     if (rsi_output != null)
                     {
                         data.Enqueue("Output" + ct.ToString() + "Mode");
-                        data.Enqueue(out_style_str_resource.GetString(OUT_STYLE_RESOURCE_STR[Math.Min((int)rsi_output.Style, (int)(OUT_STYLE_RESOURCE_STR.Length - 1))]));
+                        data.Enqueue(out_style_str_resource.GetString(OUT_STYLE_RESOURCE_STR[Math.Min(rsi_output.Style, OUT_STYLE_RESOURCE_STR.Length - 1)]));
                         data.Enqueue("Output" + ct.ToString() + "Invert");
                         data.Enqueue(BoolToYN(rsi_output.Invert));
                         ct++;
@@ -2158,7 +2158,7 @@ namespace Config.Presenter
             {
                 // This array is indexed by the PrintItem value, so its order must match prnCONFIG,
                 // prnEVENT_LOG and prnFIRE_LOG.
-                CreateAreaEventHandler[] cell_clicked = new CreateAreaEventHandler[] { CreateGridReportConfigHeaderArea, CreateGridReportEventLogHeaderArea, CreateGridReportFireLogHeaderArea };
+                CreateAreaEventHandler[] header_area_handlers = new CreateAreaEventHandler[] { CreateGridReportConfigHeaderArea, CreateGridReportEventLogHeaderArea, CreateGridReportFireLogHeaderArea };
 
                 CompositeLink cl = new CompositeLink(new PrintingSystem());
                 PageFooterArea footer = new PageFooterArea();
@@ -2173,7 +2173,7 @@ namespace Config.Presenter
                 for (int i = 0; i < print_items.Count; i++)
                 {
                     link_header = new Link();
-                    link_header.CreateDetailArea += new CreateAreaEventHandler(cell_clicked[(int)print_items[i]]);
+                    link_header.CreateDetailArea += new CreateAreaEventHandler(header_area_handlers[(int)print_items[i]]);
                     pc_link = new PrintableComponentLink();
                     pc_link.Component = print_grids[(int)print_items[i]];
                     cl.Links.Add(link_header);
@@ -2203,8 +2203,8 @@ namespace Config.Presenter
 
                 if (print_items.Contains(PrintItem.prnCONFIG))
                 {
-                    print_grids[0].DataSource = null;
-                    print_grids[0].DataMember = null;
+                    print_grids[(int)PrintItem.prnCONFIG].DataSource = null;
+                    print_grids[(int)PrintItem.prnCONFIG].DataMember = null;
                     // refresh_data is false, so the grid is rebuilt on the current db and the
                     // table data is not built again.
                     InitialiseConfigPresentationDB(print_grids[(int)PrintItem.prnCONFIG], print_views[(int)PrintItem.prnCONFIG], false);
@@ -2228,16 +2228,16 @@ namespace Config.Presenter
                     // FindAll(...)[0] throws if there is no event log. It is reached only when the
                     // ViewEventLog command is on, and that command is on only when such a log
                     // exists.
-                    ExLogTO logto = site.Nodes[0].Logs.FindAll(logto0 => logto0.LogType == 0)[0];
+                    ExLogTO logto = site.Nodes[0].Logs.FindAll(logto0 => logto0.LogType == (byte)LanneNia.Message.EXGetLogStatistics.TLogType.log_EVENTS)[0];
                     print_grids[(int)PrintItem.prnEVENT_LOG].DataSource = null;
                     print_grids[(int)PrintItem.prnEVENT_LOG].DataMember = null;
                     print_views[(int)PrintItem.prnEVENT_LOG].Assign(view.LogView, false);
                     foreach (DevExpress.XtraGrid.Columns.GridColumn gridcol in print_views[(int)PrintItem.prnEVENT_LOG].Columns)
                     {
                         // The print log grids share one memo editor so long text wraps in print.
-                        // The event and fire log grids hold the same instance, so index 1 works
-                        // for both.
-                        gridcol.ColumnEdit = print_grids[1].RepositoryItems[0];
+                        // The event and fire log grids hold the same instance, so the event log grid's
+                        // serves both.
+                        gridcol.ColumnEdit = print_grids[(int)PrintItem.prnEVENT_LOG].RepositoryItems[0];
                     }
                     print_grids[(int)PrintItem.prnEVENT_LOG].DataSource = logto.Entries;
                     DevExpress.XtraGrid.Views.BandedGrid.GridBand gb = print_views[(int)PrintItem.prnEVENT_LOG].Bands[0];
@@ -2248,13 +2248,13 @@ namespace Config.Presenter
 
                 if (print_items.Contains(PrintItem.prnFIRE_LOG))
                 {
-                    ExLogTO logto = site.Nodes[0].Logs.FindAll(logto0 => logto0.LogType == 1)[0];
+                    ExLogTO logto = site.Nodes[0].Logs.FindAll(logto0 => logto0.LogType == (byte)LanneNia.Message.EXGetLogStatistics.TLogType.log_FIRES)[0];
                     print_grids[(int)PrintItem.prnFIRE_LOG].DataMember = null;
                     print_grids[(int)PrintItem.prnFIRE_LOG].DataSource = null;
                     print_views[(int)PrintItem.prnFIRE_LOG].Assign(view.LogView, false);
                     foreach (DevExpress.XtraGrid.Columns.GridColumn gridcol in print_views[(int)PrintItem.prnFIRE_LOG].Columns)
                     {
-                        gridcol.ColumnEdit = print_grids[1].RepositoryItems[0];
+                        gridcol.ColumnEdit = print_grids[(int)PrintItem.prnEVENT_LOG].RepositoryItems[0];
                     }
                     print_grids[(int)PrintItem.prnFIRE_LOG].DataSource = logto.Entries;
                     DevExpress.XtraGrid.Views.BandedGrid.GridBand gb = print_views[(int)PrintItem.prnFIRE_LOG].Bands[0];
