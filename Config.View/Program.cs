@@ -14,7 +14,7 @@ namespace Config.View
         /// Held in a static field for the whole run so the named mutex stays owned while the main
         /// window is open.
         /// </summary>
-        static Mutex m;
+        static Mutex mutex;
 
         /// <summary>
         /// The main entry point for the application.
@@ -27,17 +27,17 @@ namespace Config.View
             string culture = "";
             // Only the first instance gets mutexAcquired true; a second launch still applies
             // culture but then exits without showing any window.
-            m = new Mutex(true, "AEExConfigTool", out mutexAcquired);
+            mutex = new Mutex(true, "AEExConfigTool", out mutexAcquired);
             NameValueCollection appSettings = ConfigurationManager.AppSettings;
             if (appSettings["Culture"] != null)
             {
-                culture = Convert.ToString(appSettings["Culture"]);
+                culture = appSettings["Culture"];
 
                 if (appSettings["Locale"] != null)
                 {
                     // Builds a name like "en" plus "US" into "en-US"; Locale is ignored unless
                     // Culture is set.
-                    culture = culture + "-" + Convert.ToString(appSettings["Locale"]);
+                    culture = culture + "-" + appSettings["Locale"];
                 }
             }
 

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace ExConfigTool.Tests
 {
-    /// <summary>The file, view and window jobs through ViewMain and its presenter, as Program starts them.</summary>
+    /// <summary>The file, view and window commands through ViewMain and its presenter, as Program starts them.</summary>
     public class ProgramTests
     {
         internal static readonly ResourceManager texts = new ResourceManager("Config.Presenter.Resources.ViewPresenter", typeof(ViewMainPresenter).Assembly);

@@ -6,8 +6,8 @@ using Xunit;
 
 namespace ExConfigTool.Tests
 {
-    /// <summary>The transfer jobs and the unsaved-changes prompts through the window against the panel stand-in.</summary>
-    public class PanelJobTests
+    /// <summary>The transfer commands and the unsaved-changes prompts through the window against the panel stand-in.</summary>
+    public class PanelWindowTests
     {
         static string Text(string key) { return ProgramTests.texts.GetString(key); }
 
