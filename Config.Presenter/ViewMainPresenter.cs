@@ -1493,7 +1493,7 @@ namespace Config.Presenter
                 // never appears for the first pulse times. A value with no digits, such as the
                 // unavailable text, is shown as it is.
                 string digits = Regex.Replace(e.Value.ToString(), @"\D", String.Empty);
-                if (digits != String.Empty && Convert.ToInt32(digits) == 255)
+                if (digits != String.Empty && Convert.ToInt32(digits) == ExGeneralSettings.InvalidPulseDuration)
                 {
                     e.DisplayText = "-";
                 }

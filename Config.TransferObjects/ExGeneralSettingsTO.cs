@@ -25,8 +25,8 @@ namespace Config.TransferObjects
 		/// <summary>
 		/// Pulse 1 on and off durations default to 255, while every other duration defaults to 0.
 		/// </summary>
-		private byte pulse1_on_duration = 255;
-		private byte pulse1_off_duration = 255;
+		private byte pulse1_on_duration = Config.Domain.ExGeneralSettings.InvalidPulseDuration;
+		private byte pulse1_off_duration = Config.Domain.ExGeneralSettings.InvalidPulseDuration;
 		private byte pulse2_on_duration;
 		private byte pulse2_off_duration;
 		private byte hold_on_duration;
